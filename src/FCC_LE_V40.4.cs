@@ -1,0 +1,146 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using STE = System.Text;
+using LN = System.Linq;
+using CM = System.ComponentModel;
+using SC = System.Collections;
+using XDF = System.Xml.XPath;
+using SNM = System.Net.Mail;
+using SIO = System.IO;
+using SRD = System.Drawing;
+using SW = System.Windows;
+using SWC = System.Windows.Controls;
+using SWM = System.Windows.Media;
+using SWI = System.Windows.Input;
+using SWS = System.Windows.Shapes;
+using SMW = System.Windows.Media;
+using SCHDF = System.Collections.Hashtable;
+using SJDF = System.Collections.Generic.List<System.String>;
+using STDF = System.Text;
+using STDR = System.Text.RegularExpressions;
+using WORD = Microsoft.Office.Interop.Word;
+using NTD = System.IO;
+using System.Drawing.Imaging;
+
+using RadioReport;
+using Microsoft.Office.Interop.Excel;
+using Doc = Microsoft.Office.Interop.Word.Document;
+using System.Runtime.CompilerServices;
+
+namespace RadioReportMaker
+{
+    partial class FCC_LE_V40 : ReportBase
+    {
+        /// <summary>
+        /// Copies an Excel cell block into a Word range. It makes up to three attempts, each
+        /// repeating every step from the start. Exceptions from the first two attempts are
+        /// discarded. A third failure is only logged and not rethrown, so the caller carries on
+        /// without the table.
+        /// </summary>
+        private void CopyOCBTable(WORD.Range range,
+       string sheetName,
+       int rowStart,
+       int rowEnd,
+       string colStart,
+       string colEnd,
+       int hideStart,
+       int hideEnd,
+       double cellWidth,
+        bool drawTable = false)
+        {
+            Microsoft.Office.Interop.Excel._Worksheet workSheet = ExcelWorkbook.Sheets[sheetName];
+            try
+            {
+                // The sheet has to be unprotected before borders, column widths or hidden rows can
+                // be changed.
+                workSheet.Unprotect("300328");
+                if (drawTable)
+                {
+                    System.Threading.Thread.Sleep(1000);
+                    // Builds A1-style corner addresses from a column letter and a row, e.g. "B"
+                    // and 5 give "B5".
+                    String str1 = string.Format("{0}{1}", colStart, rowStart);
+                    String str2 = string.Format("{0}{1}", colEnd, rowEnd);
+                    workSheet.Range[str1, str2].Borders.LineStyle = Microsoft.Office.Interop.Excel.XlLineStyle.xlContinuous;
+                }
+                // Sets every column from colStart through colEnd to the same width, e.g. "B:F".
+                workSheet.Columns[$"{colStart}:{colEnd}"].ColumnWidth = (float)cellWidth;
+                // Rows are hidden before the copy so that the copied block already reflects them.
+                // This hide range is set separately from rowStart..rowEnd.
+                workSheet.Rows[$"{hideStart}:{hideEnd}"].EntireRow.Hidden = true;
+                // Cells accepts a column letter as its second index, so the same colStart/colEnd
+                // strings are used here.
+                var sourceRange = workSheet.Range[workSheet.Cells[rowStart, colStart], workSheet.Cells[rowEnd, colEnd]];
+                sourceRange.Copy();
+                // The Word range is selected before pasting so the clipboard content lands at that
+                // spot.
+                range.Select();
+                range.Paste();
+
+            }
+            catch (Exception ex)
+            {
+
+                // The retry re-runs all steps, which is harmless because each one just sets the
+                // same state again.
+                try
+                {
+                    System.Threading.Thread.Sleep(1000);
+                    workSheet.Unprotect("300328");
+                    if (drawTable)
+                    {
+                        System.Threading.Thread.Sleep(1000);
+                        String str1 = string.Format("{0}{1}", colStart, rowStart);
+                        String str2 = string.Format("{0}{1}", colEnd, rowEnd);
+
+                        workSheet.Range[str1, str2].Borders.LineStyle = Microsoft.Office.Interop.Excel.XlLineStyle.xlContinuous;
+                    }
+
+                    workSheet.Columns[$"{colStart}:{colEnd}"].ColumnWidth = (float)cellWidth;
+
+                    workSheet.Rows[$"{hideStart}:{hideEnd}"].EntireRow.Hidden = true;
+                    var sourceRange = workSheet.Range[workSheet.Cells[rowStart, colStart], workSheet.Cells[rowEnd, colEnd]];
+                    sourceRange.Copy();
+                    range.Select();
+                    range.Paste();
+
+                }
+                catch (Exception e0)
+                {
+                    try
+                    {
+                        System.Threading.Thread.Sleep(1000);
+                        workSheet.Unprotect("300328");
+                        if (drawTable)
+                        {
+                            System.Threading.Thread.Sleep(1000);
+                            String str1 = string.Format("{0}{1}", colStart, rowStart);
+                            String str2 = string.Format("{0}{1}", colEnd, rowEnd);
+
+
+                            workSheet.Range[str1, str2].Borders.LineStyle = Microsoft.Office.Interop.Excel.XlLineStyle.xlContinuous;
+                        }
+
+                        workSheet.Columns[$"{colStart}:{colEnd}"].ColumnWidth = (float)cellWidth;
+
+                        workSheet.Rows[$"{hideStart}:{hideEnd}"].EntireRow.Hidden = true;
+                        var sourceRange = workSheet.Range[workSheet.Cells[rowStart, colStart], workSheet.Cells[rowEnd, colEnd]];
+                        sourceRange.Copy();
+                        range.Select();
+                        range.Paste();
+                    }
+                    catch (Exception e1)
+                    {
+                        // Only the last failure reaches the log.
+                        LogError("-----" + e1.ToString());
+                    }
+                }
+
+            }
+
+
+
+        }
+    }
+}
