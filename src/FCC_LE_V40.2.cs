@@ -6,18 +6,12 @@ using System.Drawing;
 
 using Word = Microsoft.Office.Interop.Word;
 using WordOffice = Microsoft.Office.Interop.Word;
-using WordTools = Microsoft.Office.Tools.Word;
-using WordXml = DocumentFormat.OpenXml.Wordprocessing;
 
-using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 
 using Excel = Microsoft.Office.Interop.Excel;
 
-using OfficeTools = Microsoft.Office.Tools;
 
-using OUTLOOK = Microsoft.Office.Interop.Outlook;
 
-using OpenXml = DocumentFormat.OpenXml;
 
 namespace RadioReportMaker
 {

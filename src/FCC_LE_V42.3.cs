@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Office.Interop.Excel;
 using System.Reflection;
-using QualcommTool;
-using Common;
 using Microsoft.Office.Core;
 using System.Drawing;//BITMAP
 using System.Drawing.Imaging;//IMAGEFORMAT

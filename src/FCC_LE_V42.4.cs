@@ -1,6 +1,5 @@
 using System;
 using System.Threading;
-using BelviNex.RadioReport;
 using Word = Microsoft.Office.Interop.Word;
 using Excel = Microsoft.Office.Interop.Excel;
 

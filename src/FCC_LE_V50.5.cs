@@ -1,7 +1,6 @@
 #region Namespace
 using System;
 using System.Linq;
-using System.Windows.Forms;
 using System.Windows;
 using System.Reflection;
 using Excel = Microsoft.Office.Interop.Excel;
@@ -9,9 +8,7 @@ using Microsoft.Office.Interop.Excel;
 using Word = Microsoft.Office.Interop.Word;
 using Microsoft.Office.Interop.Word;
 using RadioReport;
-using RadioReport.Data.SMB;
 using System.Threading;
-using RadioReport.Services.EmailServices;
 #endregion
 
 namespace RadioReportMaker

@@ -5,8 +5,6 @@ using System.IO;
 
 using WORD = Microsoft.Office.Interop.Word;
 using EXCEL = Microsoft.Office.Interop.Excel;
-using PPT = Microsoft.Office.Interop.PowerPoint;
-using ACCESS = Microsoft.Office.Interop.Access;
 
 using Files = System.IO.File;
 

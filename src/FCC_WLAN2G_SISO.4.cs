@@ -4,7 +4,6 @@ using System.Linq;
 using RadioReport;
 using System.Windows;
 using System.Threading;
-using Algorithm;
 
 using Word = Microsoft.Office.Interop.Word;
 using Excel = Microsoft.Office.Interop.Excel;

@@ -5,7 +5,6 @@ using System.Threading;
 using Word = Microsoft.Office.Interop.Word;
 using Excel = Microsoft.Office.Interop.Excel;
 using MessageBox = System.Windows.MessageBox;
-using RadioReportMaker.src.data;
 
 namespace RadioReportMaker
 {

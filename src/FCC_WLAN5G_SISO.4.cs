@@ -3,7 +3,6 @@ using Microsoft.Office.Interop.Excel;
 using Word = Microsoft.Office.Interop.Word;
 using RadioReport;
 
-using static RadioReportMaker.ConstMem;
 
 namespace RadioReportMaker
 {

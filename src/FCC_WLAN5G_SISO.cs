@@ -29,6 +29,12 @@ namespace RadioReportMaker
         bool checkAcSel = false;
         bool checkCarAudio = false;
 
+        // Read only by the result template export: four bands, 48 frequency slots, and SKU "0",
+        // which fills the power level.
+        int band_size = 4;
+        string[] freq_code = new string[48];
+        string SKU = "0";
+
         public FCC_WLAN5G_SISO(MainWindow wnd)
             : base(wnd)
         {

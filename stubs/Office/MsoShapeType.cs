@@ -1,10 +1,8 @@
 namespace Microsoft.Office.Core
 {
     /// <summary>
-    /// TypeIdentifier lets this local copy match the Office type by GUID and name, so no interop
-    /// assembly has to ship with the program.
+    /// The app embeds this type, so no interop assembly has to ship with the program.
     /// </summary>
-    [System.Runtime.InteropServices.TypeIdentifier("2df8d04c-5bfa-101b-bde5-00aa0044de52", "Microsoft.Office.Core.MsoShapeType")]
     public enum MsoShapeType
     {
         /// <summary>

@@ -9,7 +9,7 @@ namespace Microsoft.Office.Interop.Excel
     /// Embedded interop interface. The DispId values, not the member order, decide which Excel
     /// member each call reaches.
     /// </summary>
-    [ComImport, Guid("00020854-0000-0000-C000-000000000046"), TypeIdentifier, InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    [ComImport, Guid("00020854-0000-0000-C000-000000000046"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface Border
     {
         object LineStyle
@@ -35,7 +35,7 @@ namespace Microsoft.Office.Interop.Excel
         }
     }
 
-    [ComImport, TypeIdentifier, InterfaceType(ComInterfaceType.InterfaceIsIDispatch), Guid("00020855-0000-0000-C000-000000000046")]
+    [ComImport, InterfaceType(ComInterfaceType.InterfaceIsIDispatch), Guid("00020855-0000-0000-C000-000000000046")]
     public interface Borders : IEnumerable
     {
         object LineStyle
@@ -70,7 +70,7 @@ namespace Microsoft.Office.Interop.Excel
         }
     }
 
-    [ComImport, InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeIdentifier, Guid("000208CF-0000-0000-C000-000000000046")]
+    [ComImport, InterfaceType(ComInterfaceType.InterfaceIsIDispatch), Guid("000208CF-0000-0000-C000-000000000046")]
     public interface ChartObject
     {
         [MethodImpl(MethodImplOptions.PreserveSig), DispId(0xeb)]
@@ -85,7 +85,7 @@ namespace Microsoft.Office.Interop.Excel
         }
     }
 
-    [ComImport, TypeIdentifier, InterfaceType(ComInterfaceType.InterfaceIsIDispatch), Guid("0002084D-0000-0000-C000-000000000046")]
+    [ComImport, InterfaceType(ComInterfaceType.InterfaceIsIDispatch), Guid("0002084D-0000-0000-C000-000000000046")]
     public interface Font
     {
         object Name
@@ -109,7 +109,7 @@ namespace Microsoft.Office.Interop.Excel
         }
     }
 
-    [ComImport, TypeIdentifier, InterfaceType(ComInterfaceType.InterfaceIsIDispatch), Guid("00024441-0000-0000-C000-000000000046")]
+    [ComImport, InterfaceType(ComInterfaceType.InterfaceIsIDispatch), Guid("00024441-0000-0000-C000-000000000046")]
     public interface OLEFormat
     {
         object Object
@@ -120,7 +120,7 @@ namespace Microsoft.Office.Interop.Excel
         }
     }
 
-    [ComImport, Guid("000208A3-0000-0000-C000-000000000046"), TypeIdentifier, InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    [ComImport, Guid("000208A3-0000-0000-C000-000000000046"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface OLEObjects : IEnumerable
     {
         [MethodImpl(MethodImplOptions.PreserveSig), DispId(170)]
@@ -128,7 +128,7 @@ namespace Microsoft.Office.Interop.Excel
         object Item([In, MarshalAs(UnmanagedType.Struct)] object Index);
     }
 
-    [ComImport, InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeIdentifier, Guid("00020846-0000-0000-C000-000000000046")]
+    [ComImport, InterfaceType(ComInterfaceType.InterfaceIsIDispatch), Guid("00020846-0000-0000-C000-000000000046")]
     public interface Range : IEnumerable
     {
         Borders Borders
@@ -174,6 +174,18 @@ namespace Microsoft.Office.Interop.Excel
 
         [MethodImpl(MethodImplOptions.PreserveSig), SpecialName, DispId(6)]
         void set_Value([Optional, In, MarshalAs(UnmanagedType.Struct)] object RangeValueDataType, [Optional, In, MarshalAs(UnmanagedType.Struct)] object value);
+
+        /// <summary>
+        /// Excel's Value takes an optional parameter, which C# cannot declare: as an object it is
+        /// indexed dynamically, range.Value[Missing.Value].
+        /// </summary>
+        object Value { get; set; }
+
+        int Row { get; }
+        int Column { get; }
+        int Count { get; }
+        Range Rows { get; }
+        Range Columns { get; }
 
         /// <summary>
         /// Value2 returns dates and currency as plain doubles, unlike Value.
