@@ -1,3 +1,5 @@
+// Compile-time stand-in for Office's interop types (see ExcelTypes.cs): declarations only, embedded
+// into the app where Office's type libraries are not registered; nothing here can run.
 namespace Microsoft.Office.Core
 {
     /// <summary>
