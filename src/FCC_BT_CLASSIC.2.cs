@@ -8,6 +8,9 @@ namespace RadioReportMaker
         // Chapters 4 (environmental conditions) and 9 (equipment used for test) take nothing from
         // the worksheet, so they keep ReportBase's template-only AddCH4 and AddCH9.
 
+                /// <summary>
+        /// Introduction: the wording of the yes/no options of "Basic Information".
+        /// </summary>
         public override bool AddCH1(string name)
         {
             if (!base.AddCH1(name))
@@ -16,23 +19,8 @@ namespace RadioReportMaker
             }
             LogTitle("Filling chapter 1, introduction.");
 
-            // The template holds one block for each state of the applicant and model options of
-            // "Basic Information", e.g. CH1_APPLICANT_TRUE and CH1_APPLICANT_FALSE; the block of
-            // the state not checked is deleted. CertiStandard refused the report unless one button
-            // of each pair is set, so the False block is right whenever the True one is not set.
-            string[] options = { "CH1_APPLICANT", "CH1_MODEL" };
-            bool[] checkedTrue = { checkApplicantTrue, checkModelTrue };
-            for (int i = 0; i < options.Length; i++)
-            {
-                Word.Range trueBlock = GetBookMarkRange(options[i] + "_TRUE");
-                Word.Range falseBlock = GetBookMarkRange(options[i] + "_FALSE");
-                if (trueBlock == null || falseBlock == null)
-                {
-                    return false;
-                }
-                (checkedTrue[i] ? falseBlock : trueBlock).Delete();
-            }
-            return true;
+            return KeepOptionWording("CH1_APPLICANT", checkApplicantTrue)
+                && KeepOptionWording("CH1_MODEL", checkModelTrue);
         }
 
         public override bool AddCH2(string name)

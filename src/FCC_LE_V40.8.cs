@@ -10,37 +10,21 @@ namespace RadioReportMaker
     /// The chapters that carry worksheet data. The layout follows the lab's FCC report:
     /// 1 Introduction, 2 Test configuration, 3 Applied standards and uncertainty, 4 Environmental
     /// conditions, 5 Measurement results, 6 AC power line conducted emissions, 7 Equipment used
-    /// for test. Chapters 3, 4 and 7 have no data and keep ReportBase's template-only AddCHn.
+    /// for test. Chapters 4 and 7 have no data and keep ReportBase's template-only AddCHn.
     /// </summary>
     partial class FCC_LE_V40 : ReportBase
     {
         /// <summary>
-        /// Introduction: the summary of test results from "General Information 3".
+        /// Introduction: the wording of the yes/no options of "Basic Information".
         /// </summary>
         public override bool AddCH1(string name)
         {
             if (!base.AddCH1(name))
                 return false;
-            LogTitle("CH1 Introduction: summary of test results.");
+            LogTitle("Filling chapter 1, introduction.");
 
-            LogDebug("Copy Table to Table CH1_SUMMARY_TABLE");
-            Word.Range range = GetBookMarkRange("CH1_SUMMARY_TABLE");
-            if (range == null)
-                return false;
-
-            // The last table row is the AC power line conducted emission test: it is reported as
-            // complying only when the AC option is checked, as chapter 6 is added only then.
-            string acValue = checkAcSel ? "C" : "N/A";
-
-            // The same FCC, IC, FCC&IC priority as GetChapterTemplateName, so the table matches
-            // the chapter templates. A single standard has one rule column, laid out in rows 14 to
-            // 21 below the FCC&IC table A3:J10; both tables keep two note rows under them.
-            if (checkStandardFcc || checkStandardIc)
-                CopyExcelTestSummaryTable(range, "General Information 3", 14, 21, "A", "J", 8, acValue, 2, "I", true);
-            else
-                CopySummaryTableFccIc(range, acValue, 2, "I", true);
-
-            return true;
+            return KeepOptionWording("CH1_APPLICANT", checkApplicantTrue)
+                && KeepOptionWording("CH1_MODEL", checkModelTrue);
         }
 
         /// <summary>
@@ -69,6 +53,37 @@ namespace RadioReportMaker
             // or more; the zero-integer copy keeps that 0 visible in the report.
             CopyExcelTableZeroInteger(range, "Duty Cycle", 70, 74, "B", "H", 9, true);
 
+            return true;
+        }
+
+        /// <summary>
+        /// Applied standards: the summary of test results from "General Information 3". It sits
+        /// in this per-standard chapter because its rule columns differ by standard.
+        /// </summary>
+        public override bool AddCH3(string name)
+        {
+            if (!base.AddCH3(name))
+                return false;
+            LogTitle("Filling chapter 3, applied standards.");
+
+            LogDebug("Copy Table to Table CH3_SUMMARY_TABLE");
+            Word.Range range = GetBookMarkRange("CH3_SUMMARY_TABLE");
+            if (range == null)
+                return false;
+
+            // Row 10, the last table row, is AC power line conducted emissions, and both copies
+            // write into its result cell I10. Without the AC option there is no chapter 6, so it
+            // reads N/A; with it the sheet's own result is written back.
+            Excel._Worksheet sheet = ExcelWorkbook.Sheets["General Information 3"];
+            string acValue = checkAcSel ? GetCellString(sheet, 10, "I") : "N/A";
+
+            // The option buttons of a standard are exclusive, so one flag picks the layout. FCC or
+            // IC alone takes the same block A3:J10 and two note rows at one width, 7.4, which
+            // keeps the table as wide as the FCC&IC column widths (2 x 12, 6 x 7, 2 x 4).
+            if (checkStandardFccIc)
+                CopySummaryTableFccIc(range, acValue, 2, "I", true);
+            else
+                CopyExcelTestSummaryTable(range, "General Information 3", 3, 10, "A", "J", 7.4, acValue, 2, "I", true);
             return true;
         }
 

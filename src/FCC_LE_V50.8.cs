@@ -9,8 +9,23 @@ namespace RadioReportMaker
 {
     partial class FCC_LE_V50 : ReportBase
     {
-        // Chapters 1 (Introduction), 2 (Test configuration) and 4 (Environmental conditions) have
-        // no helper and no field of this class, so they keep ReportBase's template-only AddCHn.
+        // Chapters 2 (Test configuration) and 4 (Environmental conditions) have no helper and no
+        // field of this class, so they keep ReportBase's template-only AddCHn.
+
+        /// <summary>
+        /// Introduction: the wording of the yes/no options of "Basic Information".
+        /// </summary>
+        public override bool AddCH1(string name)
+        {
+            if (!base.AddCH1(name))
+            {
+                return false;
+            }
+            LogTitle("Filling chapter 1, introduction.");
+
+            return KeepOptionWording("CH1_APPLICANT", checkApplicantTrue)
+                && KeepOptionWording("CH1_MODEL", checkModelTrue);
+        }
 
         /// <summary>
         /// Applied standards: the summary of test results from "General Information 3" A3:J10

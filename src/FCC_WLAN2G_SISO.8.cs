@@ -15,7 +15,7 @@ namespace RadioReportMaker
     partial class FCC_WLAN2G_SISO : ReportBase
     {
         /// <summary>
-        /// Introduction: the wording of the applicant and model options of "Basic Information".
+        /// Introduction: the wording of the yes/no options of "Basic Information".
         /// </summary>
         public override bool AddCH1(string name)
         {
@@ -23,20 +23,8 @@ namespace RadioReportMaker
                 return false;
             LogTitle("Filling chapter 1, introduction.");
 
-            // CH1.doc is shared by every standard and holds both wordings of each yes/no option,
-            // e.g. CH1_APPLICANT_TRUE and CH1_APPLICANT_FALSE; the one not chosen is removed.
-            // CertiStandard refused the report unless one button of each pair is set, so the True
-            // flag alone tells which wording stays.
-            Word.Range range = GetBookMarkRange(checkApplicantTrue ? "CH1_APPLICANT_FALSE" : "CH1_APPLICANT_TRUE");
-            if (range == null)
-                return false;
-            range.Text = "";
-
-            range = GetBookMarkRange(checkModelTrue ? "CH1_MODEL_FALSE" : "CH1_MODEL_TRUE");
-            if (range == null)
-                return false;
-            range.Text = "";
-            return true;
+            return KeepOptionWording("CH1_APPLICANT", checkApplicantTrue)
+                && KeepOptionWording("CH1_MODEL", checkModelTrue);
         }
 
         /// <summary>

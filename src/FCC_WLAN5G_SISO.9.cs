@@ -7,8 +7,7 @@ namespace RadioReportMaker
     partial class FCC_WLAN5G_SISO : ReportBase
     {
         /// <summary>
-        /// Chapter 1 (one template for every standard) gets the test summary table of
-        /// "General Information 3"; the standard's own rows come from the sheet itself.
+        /// Introduction: the wording of the yes/no options of "Basic Information".
         /// </summary>
         public override bool AddCH1(string name)
         {
@@ -16,30 +15,11 @@ namespace RadioReportMaker
             {
                 return false;
             }
-            LogTitle("Adding chapter 1 : test summary.");
+            LogTitle("Filling chapter 1, introduction.");
 
-            Word.Range range = GetBookMarkRange("CH1_SUMMARY_TABLE");
-            if (range == null)
-            {
-                return false;
-            }
-
-            if (checkAcSel)
-            {
-                // The summary is A3:J10 with the two note rows 11 and 12 below it. Row 10 is the
-                // AC power line conducted emissions row: that test has no data in the workbook
-                // (chapter 7 shows its plots), so its result "C" (complies) is written into the
-                // result column I here.
-                CopyExcelTestSummaryTable(range, "General Information 3", 3, 10, "A", "J", 7.3, "C", 2, "I", true);
-            }
-            else
-            {
-                // Without the AC test its row 10 is left out: rows 3 to 9 are the seven rows whose
-                // heights the helper sets, and the note rows it pastes (rowEnd+2 and rowEnd+3) are
-                // then the same rows 11 and 12 as above.
-                CopySummaryTableAcUnselFccIc(range, "General Information 3", 3, 9, "A", "J", 7.3f, true);
-            }
-            return true;
+            return KeepOptionWording("CH1_APPLICANT", checkApplicantTrue)
+                && KeepOptionWording("CH1_MODEL", checkModelTrue)
+                && KeepOptionWording("CH1_CAR_AUDIO", checkCarAudio);
         }
 
         /// <summary>
@@ -89,6 +69,44 @@ namespace RadioReportMaker
                 && CH2_HT20(radiatedSheet)
                 && CH2_HT40(radiatedSheet)
                 && CH2_HT80(radiatedSheet);
+        }
+
+        /// <summary>
+        /// Applied standards: the summary of test results from "General Information 3". It sits
+        /// in this per-standard chapter because its rule columns differ by standard.
+        /// </summary>
+        public override bool AddCH3(string name)
+        {
+            if (!base.AddCH3(name))
+            {
+                return false;
+            }
+            LogTitle("Filling chapter 3, applied standards.");
+
+            LogDebug("Copy Table to Table CH3_SUMMARY_TABLE");
+            Word.Range range = GetBookMarkRange("CH3_SUMMARY_TABLE");
+            if (range == null)
+            {
+                return false;
+            }
+
+            if (checkStandardFccIc && !checkAcSel)
+            {
+                // Without the AC test its row 10 is left out: rows 3 to 9 are the seven rows whose
+                // heights the helper sets, and the note rows it pastes (rowEnd+2 and rowEnd+3) are
+                // rows 11 and 12.
+                CopySummaryTableAcUnselFccIc(range, "General Information 3", 3, 9, "A", "J", 7.3f, true);
+            }
+            else
+            {
+                // The summary is A3:J10 with the two note rows 11 and 12 below it. Row 10 is AC
+                // power line conducted emissions: with the AC option (chapter 7) the sheet's own
+                // result in I10 is written back, without it the row reads N/A.
+                Excel._Worksheet sheet = ExcelWorkbook.Sheets["General Information 3"];
+                string acValue = checkAcSel ? GetCellString(sheet, 10, "I") : "N/A";
+                CopyExcelTestSummaryTable(range, "General Information 3", 3, 10, "A", "J", 7.3, acValue, 2, "I", true);
+            }
+            return true;
         }
 
         /// <summary>

@@ -256,6 +256,23 @@ namespace RadioReportMaker
             object item = name;
             return WordDoc.Bookmarks.Item(ref item).Range;
         }
+
+        /// <summary>
+        /// A chapter template holds both wordings of a yes/no option of "Basic Information", at
+        /// the bookmarks name_TRUE and name_FALSE; the wording not chosen is removed. CertiStandard
+        /// refused the report unless one button of each pair is set, so the True option alone
+        /// tells which stays. False when that bookmark is missing.
+        /// </summary>
+        protected bool KeepOptionWording(string name, bool chosenTrue)
+        {
+            Word.Range range = GetBookMarkRange(name + (chosenTrue ? "_FALSE" : "_TRUE"));
+            if (range == null)
+            {
+                return false;
+            }
+            range.Text = "";
+            return true;
+        }
         #endregion
 
         #region Worksheet reads

@@ -66,7 +66,6 @@ namespace Microsoft.Office.Interop.Word
         void InsertFile([In] string FileName, [Optional, In] ref object Range, [Optional, In] ref object ConfirmConversions,
             [Optional, In] ref object Link, [Optional, In] ref object Attachment);
         Range Next([Optional, In] ref object Unit, [Optional, In] ref object Count);
-        int Delete([Optional, In] ref object Unit, [Optional, In] ref object Count);
     }
 
     [ComImport, Guid("00020952-0000-0000-C000-000000000046"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
