@@ -66,10 +66,11 @@ namespace RadioReportMaker
 
             // Row 10, the last row of the summary block A3:J10 of "General Information 3", is AC
             // power line conducted emission, measured only with the AC option (chapter 8). Its
-            // result cell in column I is written either way, "C" (complied) or "N/A". The two
-            // note rows under the block go with it, which also gives the pasted table the nine
-            // rows both helpers resize.
-            string acValue = checkAcSel ? "C" : "N/A";
+            // result cell in column I is written either way: with the AC option its own result, without
+            // it "N/A". The two note rows under the block go with it, which also gives the pasted
+            // table the nine rows both helpers resize.
+            Excel._Worksheet sheet = ExcelWorkbook.Sheets["General Information 3"];
+            string acValue = checkAcSel ? GetCellString(sheet, 10, "I") : "N/A";
             // The FCC&IC layout is used only when GetChapterTemplateName picked the FCC&IC
             // template, which it does only when neither FCC nor IC alone is checked.
             if (checkStandardFccIc && !checkStandardFcc && !checkStandardIc)

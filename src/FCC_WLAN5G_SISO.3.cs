@@ -84,8 +84,8 @@ namespace RadioReportMaker
 
             sheet.Columns["W:AF", Missing.Value].ColumnWidth = 7.3f;
             // 计算行号
-            iRowIndex = GetRadiatedTable2(sheet, 143 , 162 , "X", "AF", "Y");
-            tableRange = sheet.Range[sheet.Cells[141, "W"], sheet.Cells[iRowIndex, "AF"]];
+            iRowIndex = GetRadiatedTable2(sheet, 179 , 198 , "X", "AF", "Y");
+            tableRange = sheet.Range[sheet.Cells[177, "W"], sheet.Cells[iRowIndex, "AF"]];
             tableRange.Copy();
             bookmarkrange.Select();
             bookmarkrange.Paste();
@@ -261,7 +261,7 @@ namespace RadioReportMaker
             bookmarkrange = GetBookMarkRange("CH2_HT20_B3_TABLE_HIGH1");
             if (null == bookmarkrange) return false;
 
-            CopyExcelTable(bookmarkrange, "WLAN 5G_radiated", 96, 103, "A", "J", false);
+            CopyExcelTable(bookmarkrange, "WLAN 5G_radiated", 270, 275, "W", "AE", false);
 
 
             // HIGH2
