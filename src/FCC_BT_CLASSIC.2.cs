@@ -46,8 +46,8 @@ namespace RadioReportMaker
             }
             EDRnDataRate = EDRMode + " (" + DataRate + ")";
 
-            return SetBookmarkText("CH2_WORST_MODE", EDRnDataRate)
-                && SetBookmarkText("CH2_WORST_CHANNEL", MaxChannel);
+            return SetBookMarkText("CH2_WORST_MODE", EDRnDataRate)
+                && SetBookMarkText("CH2_WORST_CHANNEL", MaxChannel);
         }
 
         public override bool AddCH3(string name)
@@ -124,9 +124,9 @@ namespace RadioReportMaker
             LogTitle("Filling chapter 7, radiated spurious emissions.");
 
             // The radiated tests were made in the worst case that chapter 2 read.
-            if (!SetBookmarkText("CH7_MODE", EDRMode)
-                || !SetBookmarkText("CH7_DATARATE", DataRate)
-                || !SetBookmarkText("CH7_CHANNEL", MaxChannel))
+            if (!SetBookMarkText("CH7_MODE", EDRMode)
+                || !SetBookMarkText("CH7_DATARATE", DataRate)
+                || !SetBookMarkText("CH7_CHANNEL", MaxChannel))
             {
                 return false;
             }
@@ -161,17 +161,6 @@ namespace RadioReportMaker
             // Every result table gets the summary's total width (10 columns of 7.4) and 16-point
             // rows, with borders drawn, so the chapters' tables look alike in Word.
             CopyExcelTable(range, sheetName, rowStart, rowEnd, "A", "J", 7.4, 16, true);
-            return true;
-        }
-
-        private bool SetBookmarkText(string bookmark, string text)
-        {
-            Word.Range range = GetBookMarkRange(bookmark);
-            if (range == null)
-            {
-                return false;
-            }
-            range.Text = text;
             return true;
         }
     }

@@ -234,18 +234,6 @@ namespace RadioReportMaker
         }
 
         /// <summary>
-        /// Writes text at a bookmark; false when the bookmark is missing.
-        /// </summary>
-        private bool SetBookMarkText(string bookmark, string text)
-        {
-            Word.Range range = GetBookMarkRange(bookmark);
-            if (range == null)
-                return false;
-            range.Text = text;
-            return true;
-        }
-
-        /// <summary>
         /// Exports the sheet's charts and places them, in shape order, at bookmarks prefix1,
         /// prefix2, ... The radiated (chapter 5) and AC (chapter 6) plots both come this way.
         /// </summary>

@@ -82,17 +82,6 @@ namespace RadioReportMaker
 
             Word.Range range = null;
 
-            bool FillText(string bookmark, string text)
-            {
-                Word.Range textRange = GetBookMarkRange(bookmark);
-                if (textRange == null)
-                {
-                    return false;
-                }
-                textRange.Text = text;
-                return true;
-            }
-
             // Output power
             LogDebug("Copy Table to Table CH5_POWER_TABLE");
             range = GetBookMarkRange("CH5_POWER_TABLE");
@@ -128,7 +117,7 @@ namespace RadioReportMaker
             double[] psdValues = new double[psdData.Count];
             for (int i = 0; i < psdData.Count; i++)
             {
-                if (!FillText(string.Format("CH5_PSD_{0}_{1}", phys[i / 3], channels[i % 3]), psdData[i]))
+                if (!SetBookMarkText(string.Format("CH5_PSD_{0}_{1}", phys[i / 3], channels[i % 3]), psdData[i]))
                 {
                     return false;
                 }
@@ -155,7 +144,7 @@ namespace RadioReportMaker
                 LogError("Duty Cycle : no observation time in AA74 of sheet Duty Cycle.");
                 return false;
             }
-            if (!FillText("CH5_DUTY_OBSERVE_TIME", usTime))
+            if (!SetBookMarkText("CH5_DUTY_OBSERVE_TIME", usTime))
             {
                 return false;
             }
@@ -179,7 +168,7 @@ namespace RadioReportMaker
             }
             for (int i = 0; i < results.Count; i++)
             {
-                if (!FillText("CH5_ADAPTIVITY_RESULT" + (i + 1), results[i]))
+                if (!SetBookMarkText("CH5_ADAPTIVITY_RESULT" + (i + 1), results[i]))
                 {
                     return false;
                 }
@@ -193,7 +182,7 @@ namespace RadioReportMaker
             }
             for (int i = 0; i < rates.Count; i++)
             {
-                if (!FillText("CH5_ADAPTIVITY_RATE" + (i + 1), rates[i]))
+                if (!SetBookMarkText("CH5_ADAPTIVITY_RATE" + (i + 1), rates[i]))
                 {
                     return false;
                 }
@@ -213,7 +202,7 @@ namespace RadioReportMaker
             {
                 for (int i = 0; i < thresholds[column].Count; i++)
                 {
-                    if (!FillText(string.Format("CH5_ADAPTIVITY_THRESHOLD{0}_{1}", column + 1, i + 1), thresholds[column][i]))
+                    if (!SetBookMarkText(string.Format("CH5_ADAPTIVITY_THRESHOLD{0}_{1}", column + 1, i + 1), thresholds[column][i]))
                     {
                         return false;
                     }
@@ -221,7 +210,7 @@ namespace RadioReportMaker
             }
 
             // Spurious emissions, measured on the worst channels found from the PSD above
-            if (!FillText("CH5_MAXCH_1M", MaxChannel_1M) || !FillText("CH5_MAXCH_2M", MaxChannel_2M))
+            if (!SetBookMarkText("CH5_MAXCH_1M", MaxChannel_1M) || !SetBookMarkText("CH5_MAXCH_2M", MaxChannel_2M))
             {
                 return false;
             }

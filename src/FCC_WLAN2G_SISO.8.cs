@@ -245,18 +245,6 @@ namespace RadioReportMaker
         }
 
         /// <summary>
-        /// Writes text at a bookmark; false when the bookmark is missing.
-        /// </summary>
-        private bool SetBookMarkText(string bookMark, string text)
-        {
-            Word.Range range = GetBookMarkRange(bookMark);
-            if (range == null)
-                return false;
-            range.Text = text;
-            return true;
-        }
-
-        /// <summary>
         /// Writes the values in order at bookMark1, bookMark2, ..., the numbering that
         /// PastePictureInDirectory uses too; false at the first bookmark missing.
         /// </summary>

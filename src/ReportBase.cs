@@ -258,6 +258,20 @@ namespace RadioReportMaker
         }
 
         /// <summary>
+        /// Writes text at a bookmark; false when the document has no bookmark of that name.
+        /// </summary>
+        protected bool SetBookMarkText(string name, string text)
+        {
+            Word.Range range = GetBookMarkRange(name);
+            if (range == null)
+            {
+                return false;
+            }
+            range.Text = text;
+            return true;
+        }
+
+        /// <summary>
         /// A chapter template holds both wordings of a yes/no option of "Basic Information", at
         /// the bookmarks name_TRUE and name_FALSE; the wording not chosen is removed. CertiStandard
         /// refused the report unless one button of each pair is set, so the True option alone
@@ -265,13 +279,7 @@ namespace RadioReportMaker
         /// </summary>
         protected bool KeepOptionWording(string name, bool chosenTrue)
         {
-            Word.Range range = GetBookMarkRange(name + (chosenTrue ? "_FALSE" : "_TRUE"));
-            if (range == null)
-            {
-                return false;
-            }
-            range.Text = "";
-            return true;
+            return SetBookMarkText(name + (chosenTrue ? "_FALSE" : "_TRUE"), "");
         }
         #endregion
 
