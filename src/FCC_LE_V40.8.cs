@@ -119,22 +119,9 @@ namespace RadioReportMaker
             // The worst-case channel is the one with the highest peak output power (column K);
             // on a tie the lower channel is kept. Chapter 6 reports the AC test on it.
             Excel._Worksheet powerSheet = ExcelWorkbook.Sheets["Output Power"];
-            int maxRow = 0;
-            double maxPower = double.MinValue;
-            for (int row = 9; row <= 11; row++)
-            {
-                double power = GetCellData(powerSheet, row, "K");
-                if (power == -9999d)
-                {
-                    LogError("Output Power: no output power in K" + row + ".");
-                    return false;
-                }
-                if (power > maxPower)
-                {
-                    maxPower = power;
-                    maxRow = row;
-                }
-            }
+            int maxRow = GetMaxRow(powerSheet, "K", 9, 11);
+            if (maxRow == -1)
+                return false;
             MaxChannel = GetCellString(powerSheet, maxRow, "B");
             if (!SetBookMarkText("CH5_MAX_CHANNEL", MaxChannel))
                 return false;
@@ -177,23 +164,13 @@ namespace RadioReportMaker
 
             // Each list goes in its helper's reading order to numbered bookmarks, e.g. the nine
             // PSD values to CH5_PSD1 to CH5_PSD9 and the AA column to CH5_THRESHOLD1_1 and _2.
-            var numbered = new List<KeyValuePair<string, List<string>>>
-            {
-                new KeyValuePair<string, List<string>>("CH5_PSD", psdData),
-                new KeyValuePair<string, List<string>>("CH5_ADAPTIVITY_RES", adaptivityRes),
-                new KeyValuePair<string, List<string>>("CH5_THRESHOLD1_", threshold1),
-                new KeyValuePair<string, List<string>>("CH5_THRESHOLD2_", threshold2),
-                new KeyValuePair<string, List<string>>("CH5_THRESHOLD3_", threshold3),
-                new KeyValuePair<string, List<string>>("CH5_TRANS_DATA", transData),
-            };
-            foreach (KeyValuePair<string, List<string>> values in numbered)
-            {
-                for (int i = 0; i < values.Value.Count; i++)
-                {
-                    if (!SetBookMarkText(values.Key + (i + 1), values.Value[i]))
-                        return false;
-                }
-            }
+            if (!SetBookMarkTexts("CH5_PSD", psdData)
+                || !SetBookMarkTexts("CH5_ADAPTIVITY_RES", adaptivityRes)
+                || !SetBookMarkTexts("CH5_THRESHOLD1_", threshold1)
+                || !SetBookMarkTexts("CH5_THRESHOLD2_", threshold2)
+                || !SetBookMarkTexts("CH5_THRESHOLD3_", threshold3)
+                || !SetBookMarkTexts("CH5_TRANS_DATA", transData))
+                return false;
 
             LogDebug("Copy Table to Table CH5_RSE_TABLE");
             range = GetBookMarkRange("CH5_RSE_TABLE");

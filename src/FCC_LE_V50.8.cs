@@ -166,12 +166,9 @@ namespace RadioReportMaker
                 LogError("Adaptivity : empty cell in P83:P86 of sheet Adaptivity.");
                 return false;
             }
-            for (int i = 0; i < results.Count; i++)
+            if (!SetBookMarkTexts("CH5_ADAPTIVITY_RESULT", results))
             {
-                if (!SetBookMarkText("CH5_ADAPTIVITY_RESULT" + (i + 1), results[i]))
-                {
-                    return false;
-                }
+                return false;
             }
 
             List<string> rates = new List<string>();
@@ -180,12 +177,9 @@ namespace RadioReportMaker
                 LogError("Adaptivity : empty cell in V83 or V85 of sheet Adaptivity.");
                 return false;
             }
-            for (int i = 0; i < rates.Count; i++)
+            if (!SetBookMarkTexts("CH5_ADAPTIVITY_RATE", rates))
             {
-                if (!SetBookMarkText("CH5_ADAPTIVITY_RATE" + (i + 1), rates[i]))
-                {
-                    return false;
-                }
+                return false;
             }
 
             List<string> threshold1 = new List<string>();
@@ -197,16 +191,11 @@ namespace RadioReportMaker
                 return false;
             }
             // CH5_ADAPTIVITY_THRESHOLD<column>_<case>: columns AA, AC and AE are 1 to 3.
-            List<string>[] thresholds = { threshold1, threshold2, threshold3 };
-            for (int column = 0; column < thresholds.Length; column++)
+            if (!SetBookMarkTexts("CH5_ADAPTIVITY_THRESHOLD1_", threshold1)
+                || !SetBookMarkTexts("CH5_ADAPTIVITY_THRESHOLD2_", threshold2)
+                || !SetBookMarkTexts("CH5_ADAPTIVITY_THRESHOLD3_", threshold3))
             {
-                for (int i = 0; i < thresholds[column].Count; i++)
-                {
-                    if (!SetBookMarkText(string.Format("CH5_ADAPTIVITY_THRESHOLD{0}_{1}", column + 1, i + 1), thresholds[column][i]))
-                    {
-                        return false;
-                    }
-                }
+                return false;
             }
 
             // Spurious emissions, measured on the worst channels found from the PSD above

@@ -139,22 +139,9 @@ namespace RadioReportMaker
             // reports the AC test on it.
             Excel._Worksheet powerSheet = ExcelWorkbook.Sheets["Output Power"];
             int lastRow = check11nHT40 ? 20 : 17;
-            int maxRow = 9;
-            double maxPower = double.MinValue;
-            for (int row = 9; row <= lastRow; row++)
-            {
-                double power = GetCellData(powerSheet, row, "K");
-                if (power == -9999d)
-                {
-                    LogError("Output Power: no output power in K" + row + ".");
-                    return false;
-                }
-                if (power > maxPower)
-                {
-                    maxPower = power;
-                    maxRow = row;
-                }
-            }
+            int maxRow = GetMaxRow(powerSheet, "K", 9, lastRow);
+            if (maxRow == -1)
+                return false;
             MaxChannel = GetCellString(powerSheet, maxRow, "B");
             if (!SetBookMarkText("CH5_MAX_CHANNEL", MaxChannel))
                 return false;
@@ -242,20 +229,6 @@ namespace RadioReportMaker
             CopyExcelTable(range, "AC Conducted", 5, 16, "A", "J", 8, 16, true);
 
             return PasteSheetCharts("AC Conducted", "CH6_PLOT");
-        }
-
-        /// <summary>
-        /// Writes the values in order at bookMark1, bookMark2, ..., the numbering that
-        /// PastePictureInDirectory uses too; false at the first bookmark missing.
-        /// </summary>
-        private bool SetBookMarkTexts(string bookMark, IList<string> values)
-        {
-            for (int i = 0; i < values.Count; i++)
-            {
-                if (!SetBookMarkText(bookMark + (i + 1), values[i]))
-                    return false;
-            }
-            return true;
         }
 
         /// <summary>

@@ -272,6 +272,21 @@ namespace RadioReportMaker
         }
 
         /// <summary>
+        /// Writes the values in order at name1, name2, ...; false at the first bookmark missing.
+        /// </summary>
+        protected bool SetBookMarkTexts(string name, IList<string> values)
+        {
+            for (int i = 0; i < values.Count; i++)
+            {
+                if (!SetBookMarkText(name + (i + 1), values[i]))
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
         /// A chapter template holds both wordings of a yes/no option of "Basic Information", at
         /// the bookmarks name_TRUE and name_FALSE; the wording not chosen is removed. CertiStandard
         /// refused the report unless one button of each pair is set, so the True option alone
@@ -300,6 +315,31 @@ namespace RadioReportMaker
         {
             object value = sheet.Cells[row, column].Value2;
             return value is double ? (double)value : -9999d;
+        }
+
+        /// <summary>
+        /// The row of the highest number in the column from firstRow to lastRow, the first on a
+        /// tie; -1, logged, when one of the cells holds no number.
+        /// </summary>
+        protected int GetMaxRow(Excel._Worksheet sheet, string column, int firstRow, int lastRow)
+        {
+            int maxRow = firstRow;
+            double maxValue = double.MinValue;
+            for (int row = firstRow; row <= lastRow; row++)
+            {
+                double value = GetCellData(sheet, row, column);
+                if (value == -9999d)
+                {
+                    LogError(sheet.Name + ": no number in " + column + row + ".");
+                    return -1;
+                }
+                if (value > maxValue)
+                {
+                    maxValue = value;
+                    maxRow = row;
+                }
+            }
+            return maxRow;
         }
 
         /// <summary>
