@@ -8,7 +8,7 @@ namespace RadioReportMaker
         // Chapters 4 (environmental conditions) and 9 (equipment used for test) take nothing from
         // the worksheet, so they keep ReportBase's template-only AddCH4 and AddCH9.
 
-                /// <summary>
+        /// <summary>
         /// Introduction: the wording of the yes/no options of "Basic Information".
         /// </summary>
         public override bool AddCH1(string name)

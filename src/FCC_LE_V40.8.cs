@@ -223,6 +223,7 @@ namespace RadioReportMaker
             Directory.CreateDirectory(folder);
             try
             {
+                sheet.Activate();
                 ExtractPicFromExcel(0, folder, sheet);
                 int plot = 1;
                 // Files are named after the shape index, which skips the shapes that are not

@@ -58,7 +58,7 @@ namespace RadioReportMaker
                 // Shapes and ChartObjects are 1-based Interop collections; i indexes both, so
                 // ChartObjects(i) matches Shapes.Item(i) only while every shape before it on the
                 // sheet is a chart.
-                Shape shape = sheet.Shapes.Item(i);
+                Microsoft.Office.Interop.Excel.Shape shape = sheet.Shapes.Item(i);
 
                 if (shape.Type == MsoShapeType.msoChart)
                 {

@@ -225,7 +225,9 @@ namespace RadioReportMaker
             Directory.CreateDirectory(chartFolder);
             Excel._Worksheet psdSheet = ExcelWorkbook.Sheets["PSD"];
             Excel._Worksheet dutySheet = ExcelWorkbook.Sheets["Duty Cycle"];
+            psdSheet.Activate();
             ExtractPicFromExcel(0, chartFolder, psdSheet);
+            dutySheet.Activate();
             ExtractPicFromExcel(100, chartFolder, dutySheet);
 
             // The files are ChartN.png; N is sorted as a number, so Chart12 comes after Chart2.

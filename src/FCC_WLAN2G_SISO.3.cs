@@ -49,7 +49,7 @@ namespace RadioReportMaker
             object missing = Missing.Value;
             for (int i = 1; i <= sheet.Shapes.Count; i++)
             {
-                Shape shape = sheet.Shapes.Item(i);
+                Microsoft.Office.Interop.Excel.Shape shape = sheet.Shapes.Item(i);
                 if (shape.Type == MsoShapeType.msoPicture)
                 {
                     continue;

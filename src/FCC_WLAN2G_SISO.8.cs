@@ -246,6 +246,7 @@ namespace RadioReportMaker
             {
                 // Base 10 names the charts Chart11, Chart12 ... with names of one length, so the
                 // name order in which NTFS lists the folder is the shape order (up to 89 shapes).
+                sheet.Activate();
                 ExtractPicFromExcel(10, folder, sheet);
                 return PastePictureInDirectory(folder, 1, bookMark) != -1;
             }

@@ -65,6 +65,9 @@ namespace RadioReportMaker
 
             // The helpers stop at their first missing bookmark, so the next ones are not run.
             Excel._Worksheet radiatedSheet = ExcelWorkbook.Sheets["WLAN 5G_radiated"];
+            // CH2_A sets widths and hides rows of this sheet before CopyExcelTable first
+            // unprotects it, so it is unprotected here with the same password.
+            radiatedSheet.Unprotect("300328");
             return CH2_A(radiatedSheet)
                 && CH2_HT20(radiatedSheet)
                 && CH2_HT40(radiatedSheet)

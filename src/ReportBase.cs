@@ -51,29 +51,31 @@ namespace RadioReportMaker
             catch (Exception e)
             {
                 LogError("OpenExcel " + path + "\n" + e.ToString());
+                QuitExcel();
                 return false;
             }
             return true;
         }
 
         /// <summary>
-        /// Saves the edited workbook under path, so the engineer's worksheet stays as it was, then
-        /// closes it and quits Excel.
+        /// Saves a copy of the edited workbook under path, so the engineer's worksheet stays as it
+        /// was, then closes it unsaved and quits Excel.
         /// </summary>
         public bool CloseExcel(string path)
         {
             LogTitle("Closing Excel worksheet.");
             try
             {
-                // The path ends in "Temp", so the workbook's own format is named, not guessed from
-                // the extension.
-                ExcelWorkbook.SaveAs(path, ExcelWorkbook.FileFormat);
+                // The path ends in "Temp", which is no format's extension; SaveCopyAs keeps the
+                // workbook's own format under any name.
+                ExcelWorkbook.SaveCopyAs(path);
                 ExcelWorkbook.Close(false);
                 ExcelApp.Quit();
             }
             catch (Exception e)
             {
                 LogError("CloseExcel " + path + "\n" + e.ToString());
+                QuitExcel();
                 return false;
             }
             ReleaseCom(ref ExcelWorkbook);
@@ -100,6 +102,7 @@ namespace RadioReportMaker
             catch (Exception e)
             {
                 LogError("OpenWord " + path + "\n" + e.ToString());
+                QuitWord();
                 return false;
             }
             return true;
@@ -126,6 +129,7 @@ namespace RadioReportMaker
             catch (Exception e)
             {
                 LogError("CloseWord " + path + "\n" + e.ToString());
+                QuitWord();
                 return false;
             }
             ReleaseCom(ref WordDoc);
@@ -139,13 +143,31 @@ namespace RadioReportMaker
         /// </summary>
         public void ReleaseObject()
         {
+            QuitWord();
+            QuitExcel();
+        }
+
+        /// <summary>
+        /// Closes the report document without saving and quits Word; also the failure path of
+        /// OpenWord and CloseWord, so no hidden Word is left running.
+        /// </summary>
+        private void QuitWord()
+        {
             object saveChanges = Word.WdSaveOptions.wdDoNotSaveChanges;
             Try(() => WordDoc?.Close(ref saveChanges));
             Try(() => WordApp?.Quit(ref saveChanges));
-            Try(() => ExcelWorkbook?.Close(false));
-            Try(() => ExcelApp?.Quit());
             ReleaseCom(ref WordDoc);
             ReleaseCom(ref WordApp);
+        }
+
+        /// <summary>
+        /// Closes the workbook without saving and quits Excel; also the failure path of OpenExcel
+        /// and CloseExcel, which leaves Word for CloseWord to save.
+        /// </summary>
+        private void QuitExcel()
+        {
+            Try(() => ExcelWorkbook?.Close(false));
+            Try(() => ExcelApp?.Quit());
             ReleaseCom(ref ExcelWorkbook);
             ReleaseCom(ref ExcelApp);
         }

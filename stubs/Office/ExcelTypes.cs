@@ -46,6 +46,7 @@ namespace Microsoft.Office.Interop.Excel
             [Optional, In] XlSaveAsAccessMode AccessMode, [Optional, In] object ConflictResolution, [Optional, In] object AddToMru,
             [Optional, In] object TextCodepage, [Optional, In] object TextVisualLayout, [Optional, In] object Local);
         void Close([Optional, In] object SaveChanges, [Optional, In] object Filename, [Optional, In] object RouteWorkbook);
+        void SaveCopyAs([Optional, In] object Filename);
     }
 
     [ComImport, Guid("000208DA-0000-0000-C000-000000000046")]
@@ -89,6 +90,7 @@ namespace Microsoft.Office.Interop.Excel
         object ChartObjects([Optional, In] object Index);
         object OLEObjects([Optional, In] object Index);
         void Unprotect([Optional, In] object Password);
+        void Activate();
     }
 
     [ComImport, Guid("000208D8-0000-0000-C000-000000000046")]
