@@ -28,8 +28,8 @@ namespace RadioReportMaker
             Excel._Worksheet sheet = ExcelWorkbook.Sheets[sheetName];
 
             // The whole format-copy-paste sequence runs up to three times: once here and twice in
-            // the nested catch blocks. Only the third failure is logged, and after that the method
-            // returns normally with nothing pasted.
+            // the nested catch blocks. Only the third failure is logged, and then thrown to the
+            // caller.
             try
             {
                 // 解除保护
@@ -142,8 +142,24 @@ namespace RadioReportMaker
                     string headStart = string.Format("{0}{1}", colStart, rowStart);
                     string headEnd = string.Format("{0}{1}", colEnd, rowStart + 2);
                     sheet.get_Range(headStart, headEnd).Borders.Weight =
-                        Excel.XlBorderWeight.xlThick;
+                        Excel.XlBorderWeight.xlThin;
                     sheet.get_Range(headStart, headEnd).Borders.LineStyle =
+                        Excel.XlLineStyle.xlContinuous;
+
+                    // draw unit
+                    headStart = string.Format("{0}{1}", colStart, rowStart + 3);
+                    headEnd = string.Format("{0}{1}", colEnd, rowStart + 3);
+                    sheet.get_Range(headStart, headEnd).Borders[Excel.XlBordersIndex.xlEdgeTop].Weight =
+                        Excel.XlBorderWeight.xlThin;
+                    sheet.get_Range(headStart, headEnd).Borders[Excel.XlBordersIndex.xlEdgeTop].LineStyle =
+                        Excel.XlLineStyle.xlContinuous;
+
+                    // draw bottom
+                    headStart = string.Format("{0}{1}", colStart, rowEnd);
+                    headEnd = string.Format("{0}{1}", colEnd, rowEnd);
+                    sheet.get_Range(headStart, headEnd).Borders[Excel.XlBordersIndex.xlEdgeBottom].Weight =
+                        Excel.XlBorderWeight.xlThin;
+                    sheet.get_Range(headStart, headEnd).Borders[Excel.XlBordersIndex.xlEdgeBottom].LineStyle =
                         Excel.XlLineStyle.xlContinuous;
 
 
@@ -160,8 +176,8 @@ namespace RadioReportMaker
 
 
                     // 标题以下，不加粗
-                    sheet.Rows[string.Concat(rowStart + 3, ":", hideEnd), Type.Missing].EntireRow.Font.Bold = 0;
-                    sheet.Rows[string.Concat(rowStart, ":", hideEnd), Type.Missing].EntireRow.Font.Size = 10;
+                    sheet.Rows[string.Concat(rowStart + 3, ":", rowEnd), Type.Missing].EntireRow.Font.Bold = 0;
+                    sheet.Rows[string.Concat(rowStart, ":", rowEnd), Type.Missing].EntireRow.Font.Size = 10;
 
                     // 图表区域
                     sheet.Rows[string.Concat(rowStart, ":", rowEnd), Type.Missing].EntireRow.Font.Size = 10;
@@ -199,8 +215,24 @@ namespace RadioReportMaker
                         string headStart = string.Format("{0}{1}", colStart, rowStart);
                         string headEnd = string.Format("{0}{1}", colEnd, rowStart + 2);
                         sheet.get_Range(headStart, headEnd).Borders.Weight =
-                            Excel.XlBorderWeight.xlThick;
+                            Excel.XlBorderWeight.xlThin;
                         sheet.get_Range(headStart, headEnd).Borders.LineStyle =
+                            Excel.XlLineStyle.xlContinuous;
+
+                        // draw unit
+                        headStart = string.Format("{0}{1}", colStart, rowStart + 3);
+                        headEnd = string.Format("{0}{1}", colEnd, rowStart + 3);
+                        sheet.get_Range(headStart, headEnd).Borders[Excel.XlBordersIndex.xlEdgeTop].Weight =
+                            Excel.XlBorderWeight.xlThin;
+                        sheet.get_Range(headStart, headEnd).Borders[Excel.XlBordersIndex.xlEdgeTop].LineStyle =
+                            Excel.XlLineStyle.xlContinuous;
+
+                        // draw bottom
+                        headStart = string.Format("{0}{1}", colStart, rowEnd);
+                        headEnd = string.Format("{0}{1}", colEnd, rowEnd);
+                        sheet.get_Range(headStart, headEnd).Borders[Excel.XlBordersIndex.xlEdgeBottom].Weight =
+                            Excel.XlBorderWeight.xlThin;
+                        sheet.get_Range(headStart, headEnd).Borders[Excel.XlBordersIndex.xlEdgeBottom].LineStyle =
                             Excel.XlLineStyle.xlContinuous;
 
 
@@ -236,9 +268,9 @@ namespace RadioReportMaker
                     }
                     catch (Exception exx)
                     {
-                        // The leading dashes mark the entry in the log. The exception is
-                        // swallowed, so callers cannot detect the failure.
+                        // The leading dashes mark the entry in the log.
                         LogError(string.Concat("-----", exx.ToString()));
+                        throw;
                     }
                 }
             }

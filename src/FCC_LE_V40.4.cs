@@ -35,8 +35,7 @@ namespace RadioReportMaker
         /// <summary>
         /// Copies an Excel cell block into a Word range. It makes up to three attempts, each
         /// repeating every step from the start. Exceptions from the first two attempts are
-        /// discarded. A third failure is only logged and not rethrown, so the caller carries on
-        /// without the table.
+        /// discarded. A third failure is logged and rethrown.
         /// </summary>
         private void CopyOCBTable(WORD.Range range,
        string sheetName,
@@ -134,6 +133,7 @@ namespace RadioReportMaker
                     {
                         // Only the last failure reaches the log.
                         LogError("-----" + e1.ToString());
+                        throw;
                     }
                 }
 

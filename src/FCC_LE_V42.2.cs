@@ -116,8 +116,16 @@ namespace RadioReportMaker
                 }
                 string fromCell = String.Format("{0}{1}", colStart, rowStart);
                 string toCell = String.Format("{0}{1}", colEnd, rowStart + 2);
-                worksheet.Range[fromCell, toCell].Borders.Weight = XlBorderWeight.xlThick;
+                worksheet.Range[fromCell, toCell].Borders.Weight = XlBorderWeight.xlThin;
                 worksheet.Range[fromCell, toCell].Borders.LineStyle = XlLineStyle.xlContinuous;
+                fromCell = String.Format("{0}{1}", colStart, rowStart + 3);
+                toCell = String.Format("{0}{1}", colEnd, rowStart + 3);
+                worksheet.Range[fromCell, toCell].Borders[XlBordersIndex.xlEdgeTop].Weight = XlBorderWeight.xlThin;
+                worksheet.Range[fromCell, toCell].Borders[XlBordersIndex.xlEdgeTop].LineStyle = XlLineStyle.xlContinuous;
+                fromCell = String.Format("{0}{1}", colStart, rowEnd);
+                toCell = String.Format("{0}{1}", colEnd, rowEnd);
+                worksheet.Range[fromCell, toCell].Borders[XlBordersIndex.xlEdgeBottom].Weight = XlBorderWeight.xlThin;
+                worksheet.Range[fromCell, toCell].Borders[XlBordersIndex.xlEdgeBottom].LineStyle = XlLineStyle.xlContinuous;
                 
 
                 worksheet.Columns[colStart + ":" + colEnd].ColumnWidth = (float)cellWidth;
@@ -130,8 +138,8 @@ namespace RadioReportMaker
                 worksheet.Columns["R:R"].ColumnWidth = (float)cellWidth + 2;
                 worksheet.Columns["Y:Y"].ColumnWidth = (float)cellWidth + 2;
 
-                worksheet.Rows[(rowStart + 3) + ":" + (hideEnd)].EntireRow.Font.Bold = 0;
-                worksheet.Rows[(rowStart) + ":" + (hideEnd)].EntireRow.Font.Size = 10;
+                worksheet.Rows[(rowStart + 3) + ":" + (rowEnd)].EntireRow.Font.Bold = 0;
+                worksheet.Rows[(rowStart) + ":" + (rowEnd)].EntireRow.Font.Size = 10;
                 worksheet.Rows[(rowStart) + ":" + (rowEnd)].EntireRow.Font.Size = 10;
                 worksheet.Rows[(rowStart) + ":" + (rowEnd)].EntireRow.RowHeight = 16;
                 worksheet.Rows[(hideStart) + ":" + (hideEnd)].EntireRow.Hidden = true;
@@ -143,9 +151,8 @@ namespace RadioReportMaker
                   }
                 catch (Exception)
                 {
-                    // This is the third and last attempt. If it fails, the error is only logged
-                    // and the method returns normally, so the caller carries on without the table
-                    // in the report.
+                    // This is the third and last attempt. If it fails, the error is logged and
+                    // thrown to the caller.
                     try
                     {
                         System.Threading.Thread.Sleep(1000);
@@ -159,8 +166,16 @@ namespace RadioReportMaker
                         }
                         string fromCell = String.Format("{0}{1}", colStart, rowStart);
                         string toCell = String.Format("{0}{1}", colEnd, rowStart + 2);
-                        worksheet.Range[fromCell, toCell].Borders.Weight = XlBorderWeight.xlThick;
+                        worksheet.Range[fromCell, toCell].Borders.Weight = XlBorderWeight.xlThin;
                         worksheet.Range[fromCell, toCell].Borders.LineStyle = XlLineStyle.xlContinuous;
+                        fromCell = String.Format("{0}{1}", colStart, rowStart + 3);
+                        toCell = String.Format("{0}{1}", colEnd, rowStart + 3);
+                        worksheet.Range[fromCell, toCell].Borders[XlBordersIndex.xlEdgeTop].Weight = XlBorderWeight.xlThin;
+                        worksheet.Range[fromCell, toCell].Borders[XlBordersIndex.xlEdgeTop].LineStyle = XlLineStyle.xlContinuous;
+                        fromCell = String.Format("{0}{1}", colStart, rowEnd);
+                        toCell = String.Format("{0}{1}", colEnd, rowEnd);
+                        worksheet.Range[fromCell, toCell].Borders[XlBordersIndex.xlEdgeBottom].Weight = XlBorderWeight.xlThin;
+                        worksheet.Range[fromCell, toCell].Borders[XlBordersIndex.xlEdgeBottom].LineStyle = XlLineStyle.xlContinuous;
 
                         worksheet.Columns[colStart + ":" + colEnd].ColumnWidth = (float)cellWidth;
                         worksheet.Columns["G:G"].ColumnWidth = (float)cellWidth - 2;
@@ -188,6 +203,7 @@ namespace RadioReportMaker
                         // The full exception text, including the stack trace, goes to the log
                         // after a dashed prefix.
                         LogError("-----" + e.ToString());
+                        throw;
                     }
                 }
             }

@@ -55,15 +55,14 @@ namespace RadioReportMaker
             // Loop through each Shape in the Worksheet.
             for (int i = 1; i <= sheet.Shapes.Count; i++)
             {
-                // Shapes and ChartObjects are 1-based Interop collections; i indexes both, so
-                // ChartObjects(i) matches Shapes.Item(i) only while every shape before it on the
-                // sheet is a chart.
+                // The chart object is looked up by the shape's name, so pictures and other shapes
+                // before it do not shift it.
                 Microsoft.Office.Interop.Excel.Shape shape = sheet.Shapes.Item(i);
 
                 if (shape.Type == MsoShapeType.msoChart)
                 {
 
-                    var chartObject = sheet.ChartObjects(i) as ChartObject;
+                    var chartObject = sheet.ChartObjects(shape.Name) as ChartObject;
                     chartObject.Select();
           
                     Microsoft.Office.Interop.Excel.Chart chart = chartObject.Chart;

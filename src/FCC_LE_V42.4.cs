@@ -95,9 +95,10 @@ namespace RadioReportMaker
                     }
                     catch (Exception ex3)
                     {
-                        // After the third failure nothing is pasted and the error is only logged,
-                        // so the report continues without this table.
+                        // After the third failure nothing is pasted; the error is logged and
+                        // thrown to the caller.
                         LogError("-----" + ex3.ToString());
+                        throw;
                     }
                 }
             }

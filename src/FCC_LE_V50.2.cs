@@ -93,8 +93,12 @@ namespace RadioReportMaker
                         Thread.Sleep(1000);
                         worksheet.get_Range(string.Format("{0}{1}", colStart, rowStart), string.Format("{0}{1}", colEnd, rowEnd)).Borders.LineStyle = XlLineStyle.xlContinuous;
                     }
-                    worksheet.get_Range(string.Format("{0}{1}", colStart, rowStart), string.Format("{0}{1}", colEnd, rowStart + 2)).Borders.Weight = XlBorderWeight.xlThick;
+                    worksheet.get_Range(string.Format("{0}{1}", colStart, rowStart), string.Format("{0}{1}", colEnd, rowStart + 2)).Borders.Weight = XlBorderWeight.xlThin;
                     worksheet.get_Range(string.Format("{0}{1}", colStart, rowStart), string.Format("{0}{1}", colEnd, rowStart + 2)).Borders.LineStyle = XlLineStyle.xlContinuous;
+                    worksheet.get_Range(string.Format("{0}{1}", colStart, rowStart + 3), string.Format("{0}{1}", colEnd, rowStart + 3)).Borders[XlBordersIndex.xlEdgeTop].Weight = XlBorderWeight.xlThin;
+                    worksheet.get_Range(string.Format("{0}{1}", colStart, rowStart + 3), string.Format("{0}{1}", colEnd, rowStart + 3)).Borders[XlBordersIndex.xlEdgeTop].LineStyle = XlLineStyle.xlContinuous;
+                    worksheet.get_Range(string.Format("{0}{1}", colStart, rowEnd), string.Format("{0}{1}", colEnd, rowEnd)).Borders[XlBordersIndex.xlEdgeBottom].Weight = XlBorderWeight.xlThin;
+                    worksheet.get_Range(string.Format("{0}{1}", colStart, rowEnd), string.Format("{0}{1}", colEnd, rowEnd)).Borders[XlBordersIndex.xlEdgeBottom].LineStyle = XlLineStyle.xlContinuous;
                     worksheet.Columns[string.Concat(colStart, ":", colEnd)].ColumnWidth = (float)cellWidth;
                     worksheet.Columns["G:G"].ColumnWidth = (float)cellWidth - 2;
                     worksheet.Columns["J:J"].ColumnWidth = (float)cellWidth - 2;
@@ -104,8 +108,8 @@ namespace RadioReportMaker
                     worksheet.Columns["N:N"].ColumnWidth = (float)cellWidth + 2;
                     worksheet.Columns["R:R"].ColumnWidth = (float)cellWidth + 2;
                     worksheet.Columns["Y:Y"].ColumnWidth = (float)cellWidth + 2;
-                    worksheet.Rows[(rowStart + 3) + ":" + hideEnd].Font.Bold = 0;
-                    worksheet.Rows[rowStart + ":" + hideEnd].Font.Size = 10;
+                    worksheet.Rows[(rowStart + 3) + ":" + rowEnd].Font.Bold = 0;
+                    worksheet.Rows[rowStart + ":" + rowEnd].Font.Size = 10;
                     worksheet.Rows[rowStart + ":" + rowEnd].Font.Size = 10;
                     worksheet.Rows[rowStart + ":" + rowEnd].RowHeight = 16;
                     worksheet.Rows[hideStart + ":" + hideEnd].Hidden = true;
@@ -128,8 +132,12 @@ namespace RadioReportMaker
                             Thread.Sleep(1000);
                             worksheet.get_Range(string.Format("{0}{1}", colStart, rowStart), string.Format("{0}{1}", colEnd, rowEnd)).Borders.LineStyle = XlLineStyle.xlContinuous;
                         }
-                        worksheet.get_Range(string.Format("{0}{1}", colStart, rowStart), string.Format("{0}{1}", colEnd, rowStart + 2)).Borders.Weight = XlBorderWeight.xlThick;
+                        worksheet.get_Range(string.Format("{0}{1}", colStart, rowStart), string.Format("{0}{1}", colEnd, rowStart + 2)).Borders.Weight = XlBorderWeight.xlThin;
                         worksheet.get_Range(string.Format("{0}{1}", colStart, rowStart), string.Format("{0}{1}", colEnd, rowStart + 2)).Borders.LineStyle = XlLineStyle.xlContinuous;
+                        worksheet.get_Range(string.Format("{0}{1}", colStart, rowStart + 3), string.Format("{0}{1}", colEnd, rowStart + 3)).Borders[XlBordersIndex.xlEdgeTop].Weight = XlBorderWeight.xlThin;
+                        worksheet.get_Range(string.Format("{0}{1}", colStart, rowStart + 3), string.Format("{0}{1}", colEnd, rowStart + 3)).Borders[XlBordersIndex.xlEdgeTop].LineStyle = XlLineStyle.xlContinuous;
+                        worksheet.get_Range(string.Format("{0}{1}", colStart, rowEnd), string.Format("{0}{1}", colEnd, rowEnd)).Borders[XlBordersIndex.xlEdgeBottom].Weight = XlBorderWeight.xlThin;
+                        worksheet.get_Range(string.Format("{0}{1}", colStart, rowEnd), string.Format("{0}{1}", colEnd, rowEnd)).Borders[XlBordersIndex.xlEdgeBottom].LineStyle = XlLineStyle.xlContinuous;
                         worksheet.Columns[string.Concat(colStart, ":", colEnd)].ColumnWidth = (float)cellWidth;
                         worksheet.Columns["G:G"].ColumnWidth = (float)cellWidth - 2;
                         worksheet.Columns["J:J"].ColumnWidth = (float)cellWidth - 2;
@@ -153,9 +161,10 @@ namespace RadioReportMaker
                     }
                     catch (Exception e3)
                     {
-                        // The exception is logged and not rethrown, so the caller goes on even if
-                        // nothing was pasted.
+                        // The exception is logged and rethrown, so the caller does not go on
+                        // without the table.
                         LogError("-----" + e3.ToString());
+                        throw;
                     }
                 }
             }

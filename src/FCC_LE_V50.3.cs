@@ -52,10 +52,9 @@ namespace RadioReportMaker
                 Microsoft.Office.Interop.Excel.Shape shp = sheet.Shapes.Item(j);
                 if (shp.Type == Microsoft.Office.Core.MsoShapeType.msoChart)
                 {
-                    // ChartObjects is indexed by the same j as Shapes, so the chart used is the
-                    // one at position j among chart objects, which lines up with the shape only
-                    // when every shape before it is also a chart.
-                    Microsoft.Office.Interop.Excel.ChartObject chart = sheet.ChartObjects(j) as Microsoft.Office.Interop.Excel.ChartObject;
+                    // The chart object is looked up by the shape's name, so the chart exported is
+                    // this shape's whatever other shapes come before it.
+                    Microsoft.Office.Interop.Excel.ChartObject chart = sheet.ChartObjects(shp.Name) as Microsoft.Office.Interop.Excel.ChartObject;
                     chart.Select(System.Reflection.Missing.Value);
 
                     #region 把图片输出至文件夹保存

@@ -15,8 +15,7 @@ namespace RadioReportMaker
     {
         /// <summary>
         /// Formats a block of a protected sheet and pastes it into the Word range, trying up to
-        /// three times before the last error is logged and swallowed, so callers never see an
-        /// exception.
+        /// three times before the last error is logged and rethrown.
         /// </summary>
         void CopyOCBTable(WordRange range, string sheetName, int rowStart, int rowEnd, string colStart, string colEnd, int hideStart, int hideEnd, double cellWidth, bool drawTable)
         {
@@ -79,7 +78,7 @@ namespace RadioReportMaker
                 }
                 catch (Exception)
                 {
-                    // This is the last attempt; after it the error is only logged.
+                    // This is the last attempt; after it the error is logged and rethrown.
                     try
                     {
                         // さらにもう一回チャレンジ
@@ -104,8 +103,9 @@ namespace RadioReportMaker
                     }
                     catch (Exception ex)
                     {
-                        // The table is left unpasted and the method returns normally.
+                        // The table is left unpasted and the error goes to the caller.
                         this.LogError("-----" + ex.ToString());
+                        throw;
                     }
                 }
             }

@@ -15,7 +15,8 @@ namespace RadioReportMaker
         /// <summary>
         /// Formats rows rowStart..rowEnd, columns colStart..colEnd of the named sheet, hides rows
         /// hideStart..hideEnd, then pastes the block into the Word range. Up to three attempts are
-        /// made; only the last failure is logged, and earlier exceptions are discarded.
+        /// made; only the last failure is logged and rethrown, and earlier exceptions are
+        /// discarded.
         /// </summary>
         private void CopyPowerTable(Microsoft.Office.Interop.Word.Range range, string sheetName, int rowStart, int rowEnd, string colStart, string colEnd, int hideStart, int hideEnd, double cellWidth, bool drawTable)
         {
@@ -73,8 +74,7 @@ namespace RadioReportMaker
             }
             catch (Exception ex)
             {
-                // The first retry waits one second before repeating the steps. It draws thick
-                // header borders and does not reapply the body top and bottom edges.
+                // The first retry waits one second before repeating the steps.
                 try
                 {
                     System.Threading.Thread.Sleep(1000);
@@ -86,8 +86,12 @@ namespace RadioReportMaker
                         System.Threading.Thread.Sleep(1000);
                         dt1.Range[String.Format("{0}{1}", colStart, rowStart), String.Format("{0}{1}", colEnd, rowEnd)].Borders.LineStyle = XlLineStyle.xlContinuous;
                     }
-                    dt1.Range[String.Format("{0}{1}", colStart, rowStart), String.Format("{0}{1}", colEnd, rowStart + 2)].Borders.Weight = XlBorderWeight.xlThick;
+                    dt1.Range[String.Format("{0}{1}", colStart, rowStart), String.Format("{0}{1}", colEnd, rowStart + 2)].Borders.Weight = XlBorderWeight.xlThin;
                     dt1.Range[String.Format("{0}{1}", colStart, rowStart), String.Format("{0}{1}", colEnd, rowStart + 2)].Borders.LineStyle = XlLineStyle.xlContinuous;
+                    dt1.Range[String.Format("{0}{1}", colStart, rowStart + 3), String.Format("{0}{1}", colEnd, rowStart + 3)].Borders[XlBordersIndex.xlEdgeTop].Weight = XlBorderWeight.xlThin;
+                    dt1.Range[String.Format("{0}{1}", colStart, rowStart + 3), String.Format("{0}{1}", colEnd, rowStart + 3)].Borders[XlBordersIndex.xlEdgeTop].LineStyle = XlLineStyle.xlContinuous;
+                    dt1.Range[String.Format("{0}{1}", colStart, rowEnd), String.Format("{0}{1}", colEnd, rowEnd)].Borders[XlBordersIndex.xlEdgeBottom].Weight = XlBorderWeight.xlThin;
+                    dt1.Range[String.Format("{0}{1}", colStart, rowEnd), String.Format("{0}{1}", colEnd, rowEnd)].Borders[XlBordersIndex.xlEdgeBottom].LineStyle = XlLineStyle.xlContinuous;
                     dt1.Columns[String.Concat(colStart, ":", colEnd), System.Reflection.Missing.Value].ColumnWidth = (float)cellWidth;
                     dt1.Columns["G:G", System.Reflection.Missing.Value].ColumnWidth = (float)cellWidth - 2;
                     dt1.Columns["J:J", System.Reflection.Missing.Value].ColumnWidth = (float)cellWidth - 2;
@@ -97,9 +101,8 @@ namespace RadioReportMaker
                     dt1.Columns["N:N", System.Reflection.Missing.Value].ColumnWidth = (float)cellWidth + 2;
                     dt1.Columns["R:R", System.Reflection.Missing.Value].ColumnWidth = (float)cellWidth + 2;
                     dt1.Columns["Y:Y", System.Reflection.Missing.Value].ColumnWidth = (float)cellWidth + 2;
-                    // Font changes in this attempt run to hideEnd rather than rowEnd.
-                    dt1.Rows[String.Concat(rowStart + 3, ":", hideEnd), System.Reflection.Missing.Value].EntireRow.Font.Bold = 0;
-                    dt1.Rows[String.Concat(rowStart, ":", hideEnd), System.Reflection.Missing.Value].EntireRow.Font.Size = 10;
+                    dt1.Rows[String.Concat(rowStart + 3, ":", rowEnd), System.Reflection.Missing.Value].EntireRow.Font.Bold = 0;
+                    dt1.Rows[String.Concat(rowStart, ":", rowEnd), System.Reflection.Missing.Value].EntireRow.Font.Size = 10;
                     dt1.Rows[String.Concat(rowStart, ":", rowEnd), System.Reflection.Missing.Value].EntireRow.Font.Size = 10;
                     dt1.Rows[String.Concat(rowStart, ":", rowEnd), System.Reflection.Missing.Value].EntireRow.RowHeight = 16;
                     dt1.Rows[String.Concat(hideStart, ":", hideEnd), System.Reflection.Missing.Value].EntireRow.Hidden = true;
@@ -110,8 +113,7 @@ namespace RadioReportMaker
                 }
                 catch (Exception ex2)
                 {
-                    // The second retry uses the same thick-border formatting as the first retry,
-                    // with font changes limited to rowEnd again.
+                    // The second retry repeats the same steps once more.
                     try
                     {
                         System.Threading.Thread.Sleep(1000);
@@ -121,8 +123,12 @@ namespace RadioReportMaker
                             System.Threading.Thread.Sleep(1000);
                             dt1.Range[String.Format("{0}{1}", colStart, rowStart), String.Format("{0}{1}", colEnd, rowEnd)].Borders.LineStyle = XlLineStyle.xlContinuous;
                         }
-                        dt1.Range[String.Format("{0}{1}", colStart, rowStart), String.Format("{0}{1}", colEnd, rowStart + 2)].Borders.Weight = XlBorderWeight.xlThick;
+                        dt1.Range[String.Format("{0}{1}", colStart, rowStart), String.Format("{0}{1}", colEnd, rowStart + 2)].Borders.Weight = XlBorderWeight.xlThin;
                         dt1.Range[String.Format("{0}{1}", colStart, rowStart), String.Format("{0}{1}", colEnd, rowStart + 2)].Borders.LineStyle = XlLineStyle.xlContinuous;
+                        dt1.Range[String.Format("{0}{1}", colStart, rowStart + 3), String.Format("{0}{1}", colEnd, rowStart + 3)].Borders[XlBordersIndex.xlEdgeTop].Weight = XlBorderWeight.xlThin;
+                        dt1.Range[String.Format("{0}{1}", colStart, rowStart + 3), String.Format("{0}{1}", colEnd, rowStart + 3)].Borders[XlBordersIndex.xlEdgeTop].LineStyle = XlLineStyle.xlContinuous;
+                        dt1.Range[String.Format("{0}{1}", colStart, rowEnd), String.Format("{0}{1}", colEnd, rowEnd)].Borders[XlBordersIndex.xlEdgeBottom].Weight = XlBorderWeight.xlThin;
+                        dt1.Range[String.Format("{0}{1}", colStart, rowEnd), String.Format("{0}{1}", colEnd, rowEnd)].Borders[XlBordersIndex.xlEdgeBottom].LineStyle = XlLineStyle.xlContinuous;
                         dt1.Columns[String.Concat(colStart, ":", colEnd), System.Reflection.Missing.Value].ColumnWidth = (float)cellWidth;
                         dt1.Columns["G:G", System.Reflection.Missing.Value].ColumnWidth = (float)cellWidth - 2;
                         dt1.Columns["J:J", System.Reflection.Missing.Value].ColumnWidth = (float)cellWidth - 2;
@@ -144,9 +150,9 @@ namespace RadioReportMaker
                     }
                     catch (Exception ex3)
                     {
-                        // Only the last exception is logged. The method then returns normally, so
-                        // the caller gets no sign that no table was pasted.
+                        // Only the last exception is logged, and it is thrown to the caller.
                         LogError("-----" + ex3.ToString());
+                        throw;
                     }
                 }
             }

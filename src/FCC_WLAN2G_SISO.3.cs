@@ -58,9 +58,9 @@ namespace RadioReportMaker
                 {
                     if (shape.Type == MsoShapeType.msoChart)
                     {
-                        // The shape index is reused as the ChartObjects index, so a chart is only
-                        // found at the right position when the shapes before it are charts too.
-                        ChartObject chart = (sheet.ChartObjects(i) as ChartObject);
+                        // The chart object is looked up by the shape's name, so pictures before it
+                        // do not shift it.
+                        ChartObject chart = (sheet.ChartObjects(shape.Name) as ChartObject);
                         chart.Select(Missing.Value);
                         Chart chart1 = chart.Chart;
                         str = folderPath + @"\" + "Chart" + (baseNum + i).ToString() + ".png";

@@ -58,8 +58,8 @@ namespace RadioReportMaker
                 try
                 {
                     // The second attempt repeats every step from the start after a pause, because
-                    // Office can throw while it is busy printing. A second failure is only logged,
-                    // so the report carries on without this table.
+                    // Office can throw while it is busy printing. A second failure is logged and
+                    // thrown to the caller.
                     System.Threading.Thread.Sleep(1000);
                     //OCB Copy
                     OCBSheet.Unprotect("300328");
@@ -83,6 +83,7 @@ namespace RadioReportMaker
                 catch (Exception ex)
                 {
                     LogError("-----" + ex.ToString());
+                    throw;
                 }
             }
         }

@@ -10,8 +10,9 @@ namespace RadioReportMaker
             for (int i = nStartRow; i < nEndRow; i++)
             {
                 // Scanning stops at the first row whose cell reads "Not\nDetected"; that row is
-                // returned, or nStartRow if none is found before nEndRow.
-                if( sheet.Cells[i, NotDetectedCol].Value.GetType() == typeof( string ) && sheet.Cells[i, NotDetectedCol].Value == "Not\nDetected")
+                // returned, or nStartRow if none is found before nEndRow. An empty cell is passed
+                // over.
+                if( sheet.Cells[i, NotDetectedCol].Value?.GetType() == typeof( string ) && sheet.Cells[i, NotDetectedCol].Value == "Not\nDetected")
                 {
                     nResultRow = i;
                     break;

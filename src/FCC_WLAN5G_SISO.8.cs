@@ -114,8 +114,8 @@ namespace RadioReportMaker
                             {
                                 group = 2;
                             }
-                            // Band 3 starts at busy_rx 2, so its inner loop never runs and it
-                            // writes no rows.
+                            // Bands 0 to 2 write BUSY_RX only; band 3 starts at busy_rx 0, so it
+                            // writes IDLE as well.
                             int idle = 0;
                             if (band_index == 0 || band_index == 1 || band_index == 2)
                             {
@@ -123,7 +123,7 @@ namespace RadioReportMaker
                             }
                             else if (band_index == 3)
                             {
-                                idle = 2;
+                                idle = 0;
                             }
                             for (int busy_rx = idle; busy_rx < 2; busy_rx++)
                             {
@@ -282,12 +282,10 @@ namespace RadioReportMaker
                     if ((fileInfo[index].Name.IndexOf(".png", StringComparison.OrdinalIgnoreCase) >= 0)) { continue; }
                     foreach (var key in fileList.Keys.ToList())
                     {
-                        // The lookup path is built from the key and not from the listed file name,
-                        // so it only points at an existing file when the name is exactly CBT.CSV
-                        // or CFT.CSV.
+                        // A file whose name holds the key, with any prefix or suffix, is counted.
                         if (fileInfo[index].Name.IndexOf(key, StringComparison.OrdinalIgnoreCase) >= 0)
                         {
-                            fileList[key] = SETTING.NumberOfSuccgroup(directoryInfo.ToString() + @"\" + key, "Power span", 2000);
+                            fileList[key] = SETTING.NumberOfSuccgroup(fileInfo[index].FullName, "Power span", 2000);
                             break;
                         }
                     }

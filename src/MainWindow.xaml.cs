@@ -16,8 +16,8 @@ namespace RadioReportMaker
     public partial class MainWindow : Window
     {
         /// <summary>
-        /// Stays a fresh default Conf when Conf.xml is missing or fails to parse, because
-        /// LoadConfig swallows the exception.
+        /// Stays a fresh default Conf when Conf.xml is missing or fails to parse; LoadConfig logs
+        /// the exception and goes on.
         /// </summary>
         private Conf conf;
         /// <summary>
@@ -318,8 +318,9 @@ namespace RadioReportMaker
                     conf = (Conf)xml.Deserialize(sr);
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception e)
             {
+                LogToFile("LoadConfig " + path + "\n" + e.ToString());
             }
         }
         #endregion

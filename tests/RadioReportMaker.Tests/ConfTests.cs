@@ -18,8 +18,8 @@ namespace RadioReportMaker.Tests
         }
 
         /// <summary>
-        /// LoadConfig swallows a parse failure, so a wrong element name would silently turn every
-        /// run into "Not Implemented".
+        /// LoadConfig only logs a parse failure, so a wrong element name would turn every run into
+        /// "Not Implemented".
         /// </summary>
         [Fact]
         public void ShippedConfGivesAReportTypeAndEveryReportsPaths()
