@@ -66,7 +66,6 @@ namespace RadioReportMaker
             // GetRadiatedTable2 scans data rows 39 to 58 and returns the row the copy ends on; the
             // copy starts at row 37 so the two heading rows above the data come with the table.
             lastRow = GetRadiatedTable2(sheet, 39, 58, "B", "J", "C");
-            sheet.Rows[(lastRow.ToString()) + ":" + (lastRow.ToString()), Type.Missing].EntireRow.Hidden = false;
             tableExcelRange = sheet.Range[sheet.Cells[37, "A"], sheet.Cells[lastRow, "J"]];
             tableExcelRange.Copy();
             

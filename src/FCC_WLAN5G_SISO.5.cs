@@ -31,6 +31,9 @@ namespace RadioReportMaker
                     }
                 }
             }
+            // The row the copy ends on is shown, even where a scan of the same rows in another
+            // column group hid it, so that it is not left out of the pasted table.
+            sheet.Rows[$"{nResultRow}:{nResultRow}"].EntireRow.Hidden = false;
             return nResultRow;
         }
     }
