@@ -17,7 +17,7 @@ namespace RadioReportMaker
 
         //Template Config
         private MainWindow mainWnd;
-        private string WorTemplateFolder;
+        private string WordTemplateFolder;
         private string ExcelSource;
 
         private bool checkStandardFcc = false;
@@ -46,7 +46,7 @@ namespace RadioReportMaker
             bool result = true;
             this.conf = conf;
             this.rowConf = rowConf;
-            WorTemplateFolder = conf.TemplatePath7;
+            WordTemplateFolder = conf.TemplatePath7;
             ExcelSource = conf.WorksheetPath7;
 
             result = OpenExcel(ExcelSource);
@@ -55,7 +55,7 @@ namespace RadioReportMaker
                 return result;
             }
 
-            result = OpenWord(WorTemplateFolder + "\\" + "HeaderFooter.doc");
+            result = OpenWord(WordTemplateFolder + "\\" + "HeaderFooter.doc");
             if (!result)
             {
                 // Excel is already open here, so it is closed before returning when Word fails to

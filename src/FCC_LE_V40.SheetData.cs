@@ -146,7 +146,7 @@ namespace RadioReportMaker
         /// Each list gets rows 83 and 85 of one column: AA, AC and AE. The result is false if any
         /// of the six cells is empty.
         /// </summary>
-        private bool GetThreadHodeData(ref List<string> data1List, ref List<string> data2List, ref List<string> data3List, string sheetName)
+        private bool GetThresholdData(ref List<string> data1List, ref List<string> data2List, ref List<string> data3List, string sheetName)
         {
             bool result = true;
             Excel._Worksheet mSheet;

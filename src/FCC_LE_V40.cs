@@ -16,7 +16,7 @@ namespace RadioReportMaker
         RadioReport.RowConf rowConf;
         MainWindow mainWnd;
 
-        string WorTemplateFolder;
+        string WordTemplateFolder;
         string ExcelSource;
 
         string MaxChannel;
@@ -48,13 +48,13 @@ namespace RadioReportMaker
             this.conf = conf;
             this.rowConf = rowConf;
 
-            WorTemplateFolder = conf.TemplatePath8;
+            WordTemplateFolder = conf.TemplatePath8;
             ExcelSource = conf.WorksheetPath8;
 
             rc = OpenExcel(ExcelSource);
             if (!rc) return rc;
 
-            rc = OpenWord(WorTemplateFolder + "\\" + "HeaderFooter.doc");
+            rc = OpenWord(WordTemplateFolder + "\\" + "HeaderFooter.doc");
             if (!rc) { CloseExcel(ExcelSource + "Temp"); return rc; }
 
             rc &= MakeReportBody();

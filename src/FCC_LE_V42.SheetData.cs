@@ -124,7 +124,7 @@ namespace RadioReportMaker
         /// Each list gets rows 83 and 85 of its own column: AA, AC and AE in turn. All three lists
         /// are filled before any is checked.
         /// </summary>
-        bool GetThreadHodeData(ref List<string> data1List, ref List<string> data2List, ref List<string> data3List, string sheetName)
+        bool GetThresholdData(ref List<string> data1List, ref List<string> data2List, ref List<string> data3List, string sheetName)
         {
             bool ret = true;
             Worksheet sheet = ExcelWorkbook.Sheets[sheetName];

@@ -24,7 +24,7 @@ namespace RadioReportMaker
         private MainWindow mainWnd;
         private string MaxChannel;
         private RowConf rowConf;
-        private string WorTemplateFolder;
+        private string WordTemplateFolder;
 
         public FCC_LE_V42(MainWindow wnd) : base(wnd)
         {
@@ -36,14 +36,14 @@ namespace RadioReportMaker
             bool flag = true;
             this.conf = conf;
             this.rowConf = rowConf;
-            this.WorTemplateFolder = conf.TemplatePath9;
+            this.WordTemplateFolder = conf.TemplatePath9;
             this.ExcelSource = conf.WorksheetPath9;
             flag = base.OpenExcel(this.ExcelSource);
             if (!flag)
             {
                 return flag;
             }
-            flag = base.OpenWord(this.WorTemplateFolder + @"\HeaderFooter.doc");
+            flag = base.OpenWord(this.WordTemplateFolder + @"\HeaderFooter.doc");
             if (!flag)
             {
                 // Word failed to open, so only the already opened workbook needs closing before

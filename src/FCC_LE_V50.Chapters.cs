@@ -185,7 +185,7 @@ namespace RadioReportMaker
             List<string> threshold1 = new List<string>();
             List<string> threshold2 = new List<string>();
             List<string> threshold3 = new List<string>();
-            if (!GetThreadHodeData(ref threshold1, ref threshold2, ref threshold3, "Adaptivity"))
+            if (!GetThresholdData(ref threshold1, ref threshold2, ref threshold3, "Adaptivity"))
             {
                 LogError("Adaptivity : empty cell in AA, AC or AE of rows 83 and 85 of sheet Adaptivity.");
                 return false;

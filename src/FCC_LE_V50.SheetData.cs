@@ -123,7 +123,7 @@ namespace RadioReportMaker
 
              
 
-        private bool GetThreadHodeData(ref List<string> data1List,ref List<string> data2List,ref List<string> data3List, string sheetName)
+        private bool GetThresholdData(ref List<string> data1List,ref List<string> data2List,ref List<string> data3List, string sheetName)
         {
             bool result = true;
             _Worksheet Sheet = ExcelWorkbook.Sheets[sheetName];

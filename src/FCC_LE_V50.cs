@@ -18,7 +18,7 @@ namespace RadioReportMaker
             this.mainWnd = wnd;
         }
 
-        string WorTemplateFolder;
+        string WordTemplateFolder;
         string ExcelSource;
         string MaxChannel_1M;
         string MaxChannel_2M;
@@ -31,12 +31,12 @@ namespace RadioReportMaker
             this.conf = conf;
             this.rowConf = rowConf;
 
-            WorTemplateFolder = conf.TemplatePath10;
+            WordTemplateFolder = conf.TemplatePath10;
             ExcelSource = conf.WorksheetPath10;
             ret = OpenExcel(ExcelSource);
             if (!ret) return ret;
 
-            ret = OpenWord(WorTemplateFolder + @"\HeaderFooter.doc");
+            ret = OpenWord(WordTemplateFolder + @"\HeaderFooter.doc");
             if (!ret)
             {
                 // Word failed to open, so only Excel is closed here; the Excel file was already

@@ -114,7 +114,7 @@ namespace RadioReportMaker
         /// Each list gets rows 83 and 85 of one column: AA, AC and AE in that order. All three
         /// lists are checked, and any empty cell gives false.
         /// </summary>
-        private bool GetThreadHodeData(ref List<string> data1List, ref List<string> data2List, ref List<string> data3List, string sheetName)
+        private bool GetThresholdData(ref List<string> data1List, ref List<string> data2List, ref List<string> data3List, string sheetName)
         {
             bool flag = true;
             _Worksheet item = ExcelWorkbook.Sheets[sheetName];

@@ -23,7 +23,7 @@ namespace RadioReportMaker
         String[] DataRateList = new String[4];
 
         MainWindow mainWnd;
-        String WorTemplateFolder;        
+        String WordTemplateFolder;        
         String ExcelSource;
         String MaxChannel;
 
@@ -43,14 +43,14 @@ namespace RadioReportMaker
             this.conf = conf;
             this.rowConf = rowConf;
 
-            WorTemplateFolder   = conf.TemplatePath1;
+            WordTemplateFolder   = conf.TemplatePath1;
             ExcelSource         = conf.WorksheetPath1;
 
             Flag = OpenExcel(ExcelSource);
             if (Flag == false)
                 return Flag;
             
-            Flag = OpenWord(WorTemplateFolder + @"\HeaderFooter.doc");
+            Flag = OpenWord(WordTemplateFolder + @"\HeaderFooter.doc");
             if (Flag == false)
             {
                 // Word failed to open, so close the Excel copy before returning. Otherwise the

@@ -15,7 +15,7 @@ namespace RadioReportMaker
         RowConf rowConf;
         MainWindow mainWnd;
 
-        string WorTemplateFolder;
+        string WordTemplateFolder;
         string ExcelSource;
 
         string[] WorstCaseMode = new string[4];
@@ -47,14 +47,14 @@ namespace RadioReportMaker
             this.conf = conf;
             this.rowConf = rowConf;
 
-            WorTemplateFolder = conf.TemplatePath3;
+            WordTemplateFolder = conf.TemplatePath3;
             ExcelSource = conf.WorksheetPath3;
 
             ret = OpenExcel(ExcelSource);
             if (ret == false)
                 return ret;
 
-            ret = OpenWord(WorTemplateFolder + @"\HeaderFooter.doc");
+            ret = OpenWord(WordTemplateFolder + @"\HeaderFooter.doc");
             if (ret == false)
             {
                 // Excel is already open at this point, so it is closed before returning to avoid
