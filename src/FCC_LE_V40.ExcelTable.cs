@@ -36,9 +36,9 @@ namespace RadioReportMaker
                     sheet.Columns[colStart + ":" + colEnd].ColumnWidth = (float)cellWidth;
                     // This builds an A1-style address from the column letter and row number, for
                     // example "B" and 4 give "B4".
-                    var range1 = String.Format("{0}{1}", colStart, rowStart);
-                    var range2 = String.Format("{0}{1}", colEnd, rowEnd);
-                    sheet.Range[range1, range2].Borders.LineStyle = Microsoft.Office.Interop.Excel.XlLineStyle.xlContinuous;
+                    var startCell = String.Format("{0}{1}", colStart, rowStart);
+                    var endCell = String.Format("{0}{1}", colEnd, rowEnd);
+                    sheet.Range[startCell, endCell].Borders.LineStyle = Microsoft.Office.Interop.Excel.XlLineStyle.xlContinuous;
 
                     // The copied block spans rowStart to rowEnd inclusive and colStart to colEnd
                     // inclusive. Borders are drawn on the same block.
@@ -91,9 +91,9 @@ namespace RadioReportMaker
                     if (drawTable)
                     {
                         Thread.Sleep(1000);
-                        var range1 = String.Format("{0}{1}", colStart, rowStart);
-                        var range2 = String.Format("{0}{1}", colEnd, rowEnd);
-                        sheet.Range[range1, range2].Borders.LineStyle = Microsoft.Office.Interop.Excel.XlLineStyle.xlContinuous;
+                        var startCell = String.Format("{0}{1}", colStart, rowStart);
+                        var endCell = String.Format("{0}{1}", colEnd, rowEnd);
+                        sheet.Range[startCell, endCell].Borders.LineStyle = Microsoft.Office.Interop.Excel.XlLineStyle.xlContinuous;
 
                     }
                     sheet.Columns[colStart + ":" + colEnd].ColumnWidth = (float)cellWidth;
@@ -135,9 +135,9 @@ namespace RadioReportMaker
                     if (drawTable)
                     {
                         Thread.Sleep(1000);
-                        var range1 = String.Format("{0}{1}", colStart, rowStart);
-                        var range2 = String.Format("{0}{1}", colEnd, rowEnd);
-                        sheet.Range[range1, range2].Borders.LineStyle = Microsoft.Office.Interop.Excel.XlLineStyle.xlContinuous;
+                        var startCell = String.Format("{0}{1}", colStart, rowStart);
+                        var endCell = String.Format("{0}{1}", colEnd, rowEnd);
+                        sheet.Range[startCell, endCell].Borders.LineStyle = Microsoft.Office.Interop.Excel.XlLineStyle.xlContinuous;
 
                     }
                     sheet.Columns[colStart + ":" + colEnd].ColumnWidth = (float)cellWidth;

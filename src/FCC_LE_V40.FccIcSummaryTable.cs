@@ -35,8 +35,8 @@ namespace RadioReportMaker
 
 					// Row 10 is the last row of the main table. valCol picks which column in that
 					// row gets the input value.
-					Excel.Range raa = sheet.Cells[10, valCol];
-					raa.Value2 = AcValue;
+					Excel.Range acCell = sheet.Cells[10, valCol];
+					acCell.Value2 = AcValue;
 
 					//ModificationInTable;
 					sheet.Columns["A:B"].ColumnWidth = 12f;

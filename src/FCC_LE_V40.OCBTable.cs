@@ -59,9 +59,9 @@ namespace RadioReportMaker
                     System.Threading.Thread.Sleep(1000);
                     // Builds A1-style corner addresses from a column letter and a row, e.g. "B"
                     // and 5 give "B5".
-                    String str1 = string.Format("{0}{1}", colStart, rowStart);
-                    String str2 = string.Format("{0}{1}", colEnd, rowEnd);
-                    workSheet.Range[str1, str2].Borders.LineStyle = Microsoft.Office.Interop.Excel.XlLineStyle.xlContinuous;
+                    String startCell = string.Format("{0}{1}", colStart, rowStart);
+                    String endCell = string.Format("{0}{1}", colEnd, rowEnd);
+                    workSheet.Range[startCell, endCell].Borders.LineStyle = Microsoft.Office.Interop.Excel.XlLineStyle.xlContinuous;
                 }
                 // Sets every column from colStart through colEnd to the same width, e.g. "B:F".
                 workSheet.Columns[$"{colStart}:{colEnd}"].ColumnWidth = (float)cellWidth;
@@ -78,7 +78,7 @@ namespace RadioReportMaker
                 range.Paste();
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
 
                 // The retry re-runs all steps, which is harmless because each one just sets the
@@ -90,10 +90,10 @@ namespace RadioReportMaker
                     if (drawTable)
                     {
                         System.Threading.Thread.Sleep(1000);
-                        String str1 = string.Format("{0}{1}", colStart, rowStart);
-                        String str2 = string.Format("{0}{1}", colEnd, rowEnd);
+                        String startCell = string.Format("{0}{1}", colStart, rowStart);
+                        String endCell = string.Format("{0}{1}", colEnd, rowEnd);
 
-                        workSheet.Range[str1, str2].Borders.LineStyle = Microsoft.Office.Interop.Excel.XlLineStyle.xlContinuous;
+                        workSheet.Range[startCell, endCell].Borders.LineStyle = Microsoft.Office.Interop.Excel.XlLineStyle.xlContinuous;
                     }
 
                     workSheet.Columns[$"{colStart}:{colEnd}"].ColumnWidth = (float)cellWidth;
@@ -105,7 +105,7 @@ namespace RadioReportMaker
                     range.Paste();
 
                 }
-                catch (Exception e0)
+                catch (Exception)
                 {
                     try
                     {
@@ -114,11 +114,11 @@ namespace RadioReportMaker
                         if (drawTable)
                         {
                             System.Threading.Thread.Sleep(1000);
-                            String str1 = string.Format("{0}{1}", colStart, rowStart);
-                            String str2 = string.Format("{0}{1}", colEnd, rowEnd);
+                            String startCell = string.Format("{0}{1}", colStart, rowStart);
+                            String endCell = string.Format("{0}{1}", colEnd, rowEnd);
 
 
-                            workSheet.Range[str1, str2].Borders.LineStyle = Microsoft.Office.Interop.Excel.XlLineStyle.xlContinuous;
+                            workSheet.Range[startCell, endCell].Borders.LineStyle = Microsoft.Office.Interop.Excel.XlLineStyle.xlContinuous;
                         }
 
                         workSheet.Columns[$"{colStart}:{colEnd}"].ColumnWidth = (float)cellWidth;

@@ -18,28 +18,27 @@ namespace RadioReportMaker
         private bool GetPSD(ref List<string> psdData, string sheetName)
         {
             bool result = true;
-            Excel._Worksheet mSheet;
-            mSheet = ExcelWorkbook.Sheets[sheetName];
+            Excel._Worksheet sheet = ExcelWorkbook.Sheets[sheetName];
 
             // Clearing first means the list holds only this sheet's values even if the caller
             // passes one in with old data.
             psdData.Clear();
 
             
-            psdData.Add(GetCellString(mSheet, 45, "L"));
-            psdData.Add(GetCellString(mSheet, 45, "P"));
-            psdData.Add(GetCellString(mSheet, 45, "T"));
-            psdData.Add(GetCellString(mSheet, 47, "L"));
-            psdData.Add(GetCellString(mSheet, 47, "P"));
-            psdData.Add(GetCellString(mSheet, 47, "T"));
-            psdData.Add(GetCellString(mSheet, 49, "L"));
-            psdData.Add(GetCellString(mSheet, 49, "P"));
-            psdData.Add(GetCellString(mSheet, 49, "T"));
+            psdData.Add(GetCellString(sheet, 45, "L"));
+            psdData.Add(GetCellString(sheet, 45, "P"));
+            psdData.Add(GetCellString(sheet, 45, "T"));
+            psdData.Add(GetCellString(sheet, 47, "L"));
+            psdData.Add(GetCellString(sheet, 47, "P"));
+            psdData.Add(GetCellString(sheet, 47, "T"));
+            psdData.Add(GetCellString(sheet, 49, "L"));
+            psdData.Add(GetCellString(sheet, 49, "P"));
+            psdData.Add(GetCellString(sheet, 49, "T"));
 
 
             foreach (string item in psdData)
             {
-                if (item == "" || item == string.Empty)
+                if (item == "")
                 {
                     result = false;
                 }
@@ -53,8 +52,6 @@ namespace RadioReportMaker
         private bool ExtractPicFromExcel(int baseNum, string folderPath, Excel._Worksheet sheet)
         {
             string exportFilePath = string.Empty;
-            object obj;
-            obj = System.Reflection.Missing.Value;
 
             for (int i = 1; i <= sheet.Shapes.Count; i++)
             {
@@ -77,7 +74,7 @@ namespace RadioReportMaker
                     exportFilePath = folderPath + "\\Chart" + (baseNum + i).ToString() + ".png";
 
 
-                    chart.Export(exportFilePath, "PNG", obj);
+                    chart.Export(exportFilePath, "PNG", missing);
 
 
 
@@ -92,14 +89,13 @@ namespace RadioReportMaker
 
         private bool GetObserveTime(ref string usTime, string sheetName)
         {
-            Excel._Worksheet mSheet;
-            mSheet = ExcelWorkbook.Sheets[sheetName];
+            Excel._Worksheet sheet = ExcelWorkbook.Sheets[sheetName];
 
-            double dTemp = GetCellData(mSheet, 74, "AA");
+            double cellValue = GetCellData(sheet, 74, "AA");
 
             // -9999 is the sentinel GetCellData returns for an unreadable cell, so the out string
             // is left untouched and false is returned.
-            if (dTemp == -9999d)
+            if (cellValue == -9999d)
             {
                 return false;
             }
@@ -108,7 +104,7 @@ namespace RadioReportMaker
                 // Scales the cell value by 1000 before formatting; "#.####" keeps at most four
                 // decimals and drops trailing zeros, so 0.0123456 becomes "12.3456" and 0.002
                 // becomes "2". A result of exactly zero prints as an empty string.
-                usTime = string.Format("{0:#.####}", dTemp * 1000);
+                usTime = string.Format("{0:#.####}", cellValue * 1000);
                 return true;
             }
 
@@ -121,18 +117,17 @@ namespace RadioReportMaker
         private bool GetAdaptivityRes(ref List<string> valueList, string sheetName)
         {
             bool result = true;
-            Excel._Worksheet mSheet;
-            mSheet = ExcelWorkbook.Sheets[sheetName];
+            Excel._Worksheet sheet = ExcelWorkbook.Sheets[sheetName];
             valueList.Clear();
 
-            valueList.Add(GetCellString(mSheet, 83, "P"));
-            valueList.Add(GetCellString(mSheet, 84, "P"));
-            valueList.Add(GetCellString(mSheet, 85, "P"));
-            valueList.Add(GetCellString(mSheet, 86, "P"));
+            valueList.Add(GetCellString(sheet, 83, "P"));
+            valueList.Add(GetCellString(sheet, 84, "P"));
+            valueList.Add(GetCellString(sheet, 85, "P"));
+            valueList.Add(GetCellString(sheet, 86, "P"));
 
             foreach (string item in valueList)
             {
-                if (item == "" || item == string.Empty)
+                if (item == "")
                 {
                     result = false;
                 }
@@ -149,24 +144,23 @@ namespace RadioReportMaker
         private bool GetThresholdData(ref List<string> data1List, ref List<string> data2List, ref List<string> data3List, string sheetName)
         {
             bool result = true;
-            Excel._Worksheet mSheet;
-            mSheet = ExcelWorkbook.Sheets[sheetName];
+            Excel._Worksheet sheet = ExcelWorkbook.Sheets[sheetName];
             data1List.Clear();
             data2List.Clear();
             data3List.Clear();
 
-            data1List.Add(GetCellString(mSheet, 83, "AA"));
-            data1List.Add(GetCellString(mSheet, 85, "AA"));
+            data1List.Add(GetCellString(sheet, 83, "AA"));
+            data1List.Add(GetCellString(sheet, 85, "AA"));
           
-            data2List.Add(GetCellString(mSheet, 83, "AC"));
-            data2List.Add(GetCellString(mSheet, 85, "AC"));
+            data2List.Add(GetCellString(sheet, 83, "AC"));
+            data2List.Add(GetCellString(sheet, 85, "AC"));
           
-            data3List.Add(GetCellString(mSheet, 83, "AE"));
-            data3List.Add(GetCellString(mSheet, 85, "AE"));
+            data3List.Add(GetCellString(sheet, 83, "AE"));
+            data3List.Add(GetCellString(sheet, 85, "AE"));
 
             foreach (string item in data1List)
             {
-                if (item == "" || item == string.Empty)
+                if (item == "")
                 {
                     result = false;
                 }
@@ -174,7 +168,7 @@ namespace RadioReportMaker
 
             foreach (string item in data2List)
             {
-                if (item == "" || item == string.Empty)
+                if (item == "")
                 {
                     result = false;
                 }
@@ -182,7 +176,7 @@ namespace RadioReportMaker
 
             foreach (string item in data3List)
             {
-                if (item == "" || item == string.Empty)
+                if (item == "")
                 {
                     result = false;
                 }
@@ -199,17 +193,16 @@ namespace RadioReportMaker
         private bool GetData(ref List<string> transDataList, string sheetName)
         {
             bool result = true;
-            Excel._Worksheet mSheet;
-            mSheet = ExcelWorkbook.Sheets[sheetName];
+            Excel._Worksheet sheet = ExcelWorkbook.Sheets[sheetName];
             transDataList.Clear();
 
 
-            transDataList.Add(GetCellString(mSheet, 83, "V"));
-            transDataList.Add(GetCellString(mSheet, 85, "V"));
+            transDataList.Add(GetCellString(sheet, 83, "V"));
+            transDataList.Add(GetCellString(sheet, 85, "V"));
 
             foreach (string item in transDataList)
             {
-                if (item == "" || item == string.Empty)
+                if (item == "")
                 {
                     result = false;
                 }

@@ -47,23 +47,23 @@ namespace RadioReportMaker
                         workSheet.Range[topLeft, bottomRight].Borders.LineStyle = XlLineStyle.xlContinuous;
                     }
 
-                    for (int rows = rowStart; rows <= rowEnd; rows++)
+                    for (int row = rowStart; row <= rowEnd; row++)
                     {
-                        Excel.Range res = workSheet.Cells[rows, colEnd];
-                        if (res.Value2 != null)
+                        Excel.Range cell = workSheet.Cells[row, colEnd];
+                        if (cell.Value2 != null)
                         {
                             // Value2 returns numbers as Double, so strings, booleans and error
                             // values are skipped.
-                            if (res.Value2.GetType() == typeof(Double))
+                            if (cell.Value2.GetType() == typeof(Double))
                             {
-                                double value = res.Value2;
+                                double value = cell.Value2;
                                 if (value == 0)
                                 {
                                     // The leading apostrophe stores the cell as text, so the zero
                                     // shows up as 0 instead of being hidden by the cell format.
                                     // Only the last column (colEnd) is checked, and other columns
                                     // keep their numeric zeros.
-                                    res.Value[System.Reflection.Missing.Value] = "'0";
+                                    cell.Value[System.Reflection.Missing.Value] = "'0";
                                 }
                             }
                         }

@@ -73,11 +73,11 @@ namespace RadioReportMaker
         {
             string name = "";
             if (checkStandardFcc)
-                name = $"Cover_FCC.doc";
+                name = "Cover_FCC.doc";
             else if (checkStandardIc)
-                name = $"Cover_IC.doc";
+                name = "Cover_IC.doc";
             else if (checkStandardFccIc)
-                name = $"Cover_FCC&IC.doc";
+                name = "Cover_FCC&IC.doc";
             return name;
         }
 
@@ -127,7 +127,7 @@ namespace RadioReportMaker
                 rc &= AddCH6(GetChapterTemplateName(6));
             rc &= AddCH7(GetChapterTemplateName(7));
             
-            LogTitle($"Updating Word font style.");
+            LogTitle("Updating Word font style.");
 
             // Font and index updates over Word interop are retried up to five times. The waits
             // grow as 0, 500, 1000 and 1500 ms. The last failure is logged and rethrown as
@@ -140,7 +140,7 @@ namespace RadioReportMaker
                     Microsoft.Office.Interop.Word.Range wordContentRange = WordDoc.Content;
                     wordContentRange.Font.Name = "Arial";
 
-                    LogTitle($"Updating Index paragraph Style.");
+                    LogTitle("Updating Index paragraph Style.");
                     UpdateIndex(tableOfContents);
                 }
                 catch (Exception exc)
