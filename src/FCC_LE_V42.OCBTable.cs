@@ -41,9 +41,9 @@ namespace RadioReportMaker
 
                 // Cells takes a row number and a column letter here, so the copied block matches
                 // the bordered block.
-                dynamic range2 = excelWorksheet.Range[excelWorksheet.Cells[rowStart, colStart], excelWorksheet.Cells[rowEnd, colEnd]];
+                dynamic excelRange = excelWorksheet.Range[excelWorksheet.Cells[rowStart, colStart], excelWorksheet.Cells[rowEnd, colEnd]];
                 // Copy goes through the clipboard, and Paste reads it back at the Word range.
-                range2.Copy();
+                excelRange.Copy();
                 range.Select();
                 range.Paste();
             }
@@ -66,8 +66,8 @@ namespace RadioReportMaker
                     excelWorksheet.Columns[colStart + ":" + colEnd].ColumnWidth = (float)cellWidth;
                     excelWorksheet.Rows[hideStart + ":" + hideEnd].EntireRow.Hidden = true;
 
-                    dynamic range2 = excelWorksheet.Range[excelWorksheet.Cells[rowStart, colStart], excelWorksheet.Cells[rowEnd, colEnd]];
-                    range2.Copy();
+                    dynamic excelRange = excelWorksheet.Range[excelWorksheet.Cells[rowStart, colStart], excelWorksheet.Cells[rowEnd, colEnd]];
+                    excelRange.Copy();
                     range.Select();
                     range.Paste();
                 }
@@ -88,8 +88,8 @@ namespace RadioReportMaker
                         excelWorksheet.Columns[colStart + ":" + colEnd].ColumnWidth = (float)cellWidth;
                         excelWorksheet.Rows[hideStart + ":" + hideEnd].EntireRow.Hidden = true;
 
-                        dynamic range2 = excelWorksheet.Range[excelWorksheet.Cells[rowStart, colStart], excelWorksheet.Cells[rowEnd, colEnd]];
-                        range2.Copy();
+                        dynamic excelRange = excelWorksheet.Range[excelWorksheet.Cells[rowStart, colStart], excelWorksheet.Cells[rowEnd, colEnd]];
+                        excelRange.Copy();
                         range.Select();
                         range.Paste();
                     }

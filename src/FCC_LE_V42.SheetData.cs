@@ -38,7 +38,7 @@ namespace RadioReportMaker
             // because one cell was empty.
             foreach (string temp in psdData)
             {
-                if (temp == "" || temp == string.Empty)
+                if (temp == "")
                 {
                     ret = false;
                 }
@@ -50,7 +50,6 @@ namespace RadioReportMaker
         bool ExtractPicFromExcel(int baseNum, string folderPath, _Worksheet sheet)
         {
             string fileName = string.Empty;
-            object missing = System.Reflection.Missing.Value;
 
             // Loop through each Shape in the Worksheet.
             for (int i = 1; i <= sheet.Shapes.Count; i++)
@@ -112,7 +111,7 @@ namespace RadioReportMaker
 
             foreach (string temp in valueList)
             {
-                if (temp == "" || temp == string.Empty)
+                if (temp == "")
                 {
                     ret = false;
                 }
@@ -146,21 +145,21 @@ namespace RadioReportMaker
 
             foreach (string temp in data1List)
             {
-                if (temp == "" || temp == string.Empty)
+                if (temp == "")
                 {
                     ret = false;
                 }
             }
             foreach (string temp in data2List)
             {
-                if (temp == "" || temp == string.Empty)
+                if (temp == "")
                 {
                     ret = false;
                 }
             }
             foreach (string temp in data3List)
             {
-                if (temp == "" || temp == string.Empty)
+                if (temp == "")
                 {
                     ret = false;
                 }
@@ -180,7 +179,7 @@ namespace RadioReportMaker
 
             foreach (string temp in transDataList)
             {
-                if (temp == "" || temp == string.Empty)
+                if (temp == "")
                 {
                     ret = false;
                 }

@@ -19,8 +19,8 @@ namespace RadioReportMaker
         {
             _Worksheet ws = (_Worksheet)ExcelWorkbook.Sheets[sheetName];
 
-            int i = 5;
-            for (int j = 0; j < i; j++)
+            int maxAttempt = 5;
+            for (int attempt = 0; attempt < maxAttempt; attempt++)
             {
                 try
                 {
@@ -38,19 +38,19 @@ namespace RadioReportMaker
                         ws.Range[startCell, endCell].Borders.LineStyle = XlLineStyle.xlContinuous;
                     }
 
-                    for (int i2 = rowStart; i2 <= rowEnd; i2++)
+                    for (int row = rowStart; row <= rowEnd; row++)
                     {
                         // Only the last column (colEnd) is checked for zeros; empty cells and
                         // non-numeric values stay as they are.
-                        Microsoft.Office.Interop.Excel.Range cell = ws.Cells[i2, colEnd];
+                        Microsoft.Office.Interop.Excel.Range cell = ws.Cells[row, colEnd];
 
                         if (cell.Value2 == null)
                         {
                         }
                         else if (cell.Value2.GetType() == typeof(Double))
                         {
-                            double vv = cell.Value2;
-                            if (vv == 0d)
+                            double value = cell.Value2;
+                            if (value == 0d)
                             {
                                 // The leading apostrophe stores the value as text, so Excel shows
                                 // "0" and the numeric zero is gone from the workbook.
@@ -75,7 +75,7 @@ namespace RadioReportMaker
                 {
                     // Only the fifth failure is logged as an error and thrown; earlier ones are
                     // logged as warnings and retried.
-                    if (j == i - 1)
+                    if (attempt == maxAttempt - 1)
                     {
                         LogError($"-----{exception}");
                         throw new InvalidOperationException("CopyExcelTable Operation Error.\n" +
@@ -86,7 +86,7 @@ namespace RadioReportMaker
                     LogWarnig(exception.ToString());
                     // Back-off grows with each attempt: 0, 500, 1000 and 1500 ms after the first
                     // four failures.
-                    Thread.Sleep(j * 500);
+                    Thread.Sleep(attempt * 500);
                 }
             }
         }
@@ -100,8 +100,8 @@ namespace RadioReportMaker
         {
             _Worksheet ws = (_Worksheet)ExcelWorkbook.Sheets[sheetName];
 
-            int i = 5;
-            for (int j = 0; j < i; j++)
+            int maxAttempt = 5;
+            for (int attempt = 0; attempt < maxAttempt; attempt++)
             {
                 try
                 {
@@ -134,7 +134,7 @@ namespace RadioReportMaker
                 }
                 catch (Exception exception)
                 {
-                    if (j == i - 1)
+                    if (attempt == maxAttempt - 1)
                     {
                         LogError($"-----{exception}");
                         throw new InvalidOperationException("CopyExcelTable Operation Error.\n" +
@@ -143,7 +143,7 @@ namespace RadioReportMaker
                     }
 
                     LogWarnig(exception.ToString());
-                    Thread.Sleep(j * 500);
+                    Thread.Sleep(attempt * 500);
                 }
             }
         }

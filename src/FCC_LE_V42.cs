@@ -33,77 +33,76 @@ namespace RadioReportMaker
 
         public bool MakeReport(Conf conf, RowConf rowConf)
         {
-            bool flag = true;
+            bool ret = true;
             this.conf = conf;
             this.rowConf = rowConf;
             this.WordTemplateFolder = conf.TemplatePath9;
             this.ExcelSource = conf.WorksheetPath9;
-            flag = base.OpenExcel(this.ExcelSource);
-            if (!flag)
+            ret = base.OpenExcel(this.ExcelSource);
+            if (!ret)
             {
-                return flag;
+                return ret;
             }
-            flag = base.OpenWord(this.WordTemplateFolder + @"\HeaderFooter.doc");
-            if (!flag)
+            ret = base.OpenWord(this.WordTemplateFolder + @"\HeaderFooter.doc");
+            if (!ret)
             {
                 // Word failed to open, so only the already opened workbook needs closing before
                 // returning false.
                 base.CloseExcel(this.ExcelSource + "Temp");
-                return flag;
+                return ret;
             }
             // The Excel workbook is closed even when the body fails, because the non-short-circuit
             // & still evaluates CloseExcel; the Word document is then saved or closed at
             // rowConf.gen.wordPath either way.
-            flag = (flag & this.MakeReportBody()) & base.CloseExcel(this.ExcelSource + "Temp");
-            return (flag & base.CloseWord(rowConf.gen.wordPath));
+            ret = (ret & this.MakeReportBody()) & base.CloseExcel(this.ExcelSource + "Temp");
+            return (ret & base.CloseWord(rowConf.gen.wordPath));
         }
 
         public bool MakeReportBody()
         {
-            bool flag = true;
-            object missing = Missing.Value;
-            flag = this.CertiStandard();
-            if (!flag)
+            bool ret = true;
+            ret = this.CertiStandard();
+            if (!ret)
             {
                 MessageBox.Show("Basic Information 에 체크가 안된 항목이 있습니다.\n Reporting을 중단합니다.");
                 return false;
             }
-            flag &= base.AddChapterCover(this.GetCoverTemplateName());
-            if (!flag)
+            ret &= base.AddChapterCover(this.GetCoverTemplateName());
+            if (!ret)
             {
-                return flag;
+                return ret;
             }
-            TableOfContents ctnt = base.InsertIndex();
-            // Chapter 1 uses one shared template regardless of standard; flag is reassigned here,
+            TableOfContents toc = base.InsertIndex();
+            // Chapter 1 uses one shared template regardless of standard; ret is reassigned here,
             // so only chapter results from this point on are combined.
-            flag = this.AddCH1("CH1.doc");
-            flag &= this.AddCH2(this.GetChapterTemplateName(2));
-            flag &= this.AddCH3(this.GetChapterTemplateName(3));
-            flag &= this.AddCH4(this.GetChapterTemplateName(4));
-            flag &= this.AddCH5(this.GetChapterTemplateName(5));
+            ret = this.AddCH1("CH1.doc");
+            ret &= this.AddCH2(this.GetChapterTemplateName(2));
+            ret &= this.AddCH3(this.GetChapterTemplateName(3));
+            ret &= this.AddCH4(this.GetChapterTemplateName(4));
+            ret &= this.AddCH5(this.GetChapterTemplateName(5));
             // The AC chapter is added only when the AC option is selected; otherwise the report
             // goes straight from chapter 5 to chapter 7.
             if (this.checkAcSel)
             {
-                flag &= this.AddCH6(this.GetChapterTemplateName(6));
+                ret &= this.AddCH6(this.GetChapterTemplateName(6));
             }
-            flag &= this.AddCH7(this.GetChapterTemplateName(7));
+            ret &= this.AddCH7(this.GetChapterTemplateName(7));
             base.LogTitle("Updating Word font style.");
             // Up to five attempts, waiting 0, 500, 1000 and 1500 ms between them; only the last
             // failure is logged as an error and rethrown, earlier ones are logged as warnings.
-            int num = 5;
-            for (int i = 0; i < num; i++)
+            int maxAttempt = 5;
+            for (int i = 0; i < maxAttempt; i++)
             {
                 try
                 {
                     Microsoft.Office.Interop.Word.Range content = base.WordDoc.Content;
                     content.Font.Name = "Arial";
                     base.LogTitle("Updating Index paragraph Style.");
-                    base.UpdateIndex(ctnt);
+                    base.UpdateIndex(toc);
                 }
                 catch (Exception exception)
                 {
-                    if (i == (num - 1))
+                    if (i == (maxAttempt - 1))
                     {
                         base.LogError("-----" + exception.ToString());
                         throw new InvalidOperationException("Updating Word font style.\n" + exception.ToString());
@@ -118,16 +117,16 @@ namespace RadioReportMaker
             }
             // Collapsing to the start of the first paragraph leaves the cursor at the top of the
             // document.
-            Microsoft.Office.Interop.Word.Range range2 = base.WordDoc.Paragraphs[1].Range;
+            Microsoft.Office.Interop.Word.Range range = base.WordDoc.Paragraphs[1].Range;
             object direction = WdCollapseDirection.wdCollapseStart;
-            range2.Collapse(ref direction);
-            range2.Select();
-            return flag;
+            range.Collapse(ref direction);
+            range.Select();
+            return ret;
         }
 
         private bool CertiStandard()
         {
-            bool flag = true;
+            bool ret = true;
             _Worksheet sheet = base.ExcelWorkbook.Sheets["Basic Information"];
             this.checkStandardFcc = ReportBase.GetOptionValue(sheet, "obStandardFcc");
             this.checkStandardIc = ReportBase.GetOptionValue(sheet, "obStandardIc");
@@ -140,15 +139,14 @@ namespace RadioReportMaker
             this.checkAcUnsel = ReportBase.GetOptionValue(sheet, "obAcFalse");
             // Each option pair must have at least one member set; a pair with neither checked
             // makes the whole check false and stops the report before any chapter is added.
-            flag &= (this.checkStandardFcc || this.checkStandardIc) || this.checkStandardFccIc;
-            flag &= this.checkApplicantTrue || this.checkApplicantFalse;
-            flag &= this.checkModelTrue || this.checkModelFalse;
-            return (flag & (this.checkAcSel || this.checkAcUnsel));
+            ret &= (this.checkStandardFcc || this.checkStandardIc) || this.checkStandardFccIc;
+            ret &= this.checkApplicantTrue || this.checkApplicantFalse;
+            ret &= this.checkModelTrue || this.checkModelFalse;
+            return (ret & (this.checkAcSel || this.checkAcUnsel));
         }
 
         private string GetChapterTemplateName(int chapter)
         {
-            string str = "";
             // The standards are tested in the order FCC, IC, FCC&IC, so if more than one is set
             // the first wins. For example, chapter 3 with FCC gives "CH3_FCC.doc".
             if (this.checkStandardFcc)
@@ -165,7 +163,7 @@ namespace RadioReportMaker
             }
             // Returned only when no standard is set, which CertiStandard already rejects before
             // any template is chosen.
-            return str;
+            return "";
         }
 
         /// <summary>
@@ -174,20 +172,19 @@ namespace RadioReportMaker
         /// </summary>
         private string GetCoverTemplateName()
         {
-            string str = "";
             if (this.checkStandardFcc)
             {
-                return string.Format("Cover_FCC.doc", new object[0]);
+                return "Cover_FCC.doc";
             }
             if (this.checkStandardIc)
             {
-                return string.Format("Cover_IC.doc", new object[0]);
+                return "Cover_IC.doc";
             }
             if (this.checkStandardFccIc)
             {
-                return string.Format("Cover_FCC&IC.doc", new object[0]);
+                return "Cover_FCC&IC.doc";
             }
-            return str;
+            return "";
         }
     }
 }
