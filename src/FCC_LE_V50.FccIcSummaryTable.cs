@@ -13,30 +13,30 @@ namespace RadioReportMaker
     {
         private void CopySummaryTableFccIc(Microsoft.Office.Interop.Word.Range range, string AcValue, int additionalNoteRowCount, string valCol, bool drawTable)
         {
-            Microsoft.Office.Interop.Excel.Worksheet ws2 = ExcelWorkbook.Sheets["General Information 3"];
+            Microsoft.Office.Interop.Excel.Worksheet sheet = ExcelWorkbook.Sheets["General Information 3"];
             for (int trycount = 0; trycount < 5; trycount++)
             {
                 try
                 {
                     // Sheet protection is lifted first so the value, borders and widths can be
                     // written.
-                    ws2.Unprotect("300328");
+                    sheet.Unprotect("300328");
                     if (drawTable)
                     {
                         System.Threading.Thread.Sleep(1000);
-                        string yecell = string.Format("{0}{1}", "A", 3);
-                        string xcell = string.Format("{0}{1}", "J", 10);
-                        ws2.Range[yecell, xcell].Borders.LineStyle = Microsoft.Office.Interop.Excel.XlLineStyle.xlContinuous;
+                        string startCell = string.Format("{0}{1}", "A", 3);
+                        string endCell = string.Format("{0}{1}", "J", 10);
+                        sheet.Range[startCell, endCell].Borders.LineStyle = Microsoft.Office.Interop.Excel.XlLineStyle.xlContinuous;
                     }
-                    Microsoft.Office.Interop.Excel.Range r1 = ws2.Cells[10, valCol];
-                    r1.Value2 = AcValue;
+                    Microsoft.Office.Interop.Excel.Range valueCell = sheet.Cells[10, valCol];
+                    valueCell.Value2 = AcValue;
 
-                    ws2.Columns["A:B", Missing.Value].ColumnWidth = 12f;
-                    ws2.Columns["C:H", Missing.Value].ColumnWidth = 7f;
-                    ws2.Columns["I:J", Missing.Value].ColumnWidth = 4f;
+                    sheet.Columns["A:B", Missing.Value].ColumnWidth = 12f;
+                    sheet.Columns["C:H", Missing.Value].ColumnWidth = 7f;
+                    sheet.Columns["I:J", Missing.Value].ColumnWidth = 4f;
                     // Copies A3 through J(10 + note rows), so with 2 note rows the block is
                     // A3:J12; the border step covers only A3:J10.
-                    var rng = ws2.Range[ws2.Cells[3, "A"], ws2.Cells[10 + additionalNoteRowCount, "J"]];
+                    var rng = sheet.Range[sheet.Cells[3, "A"], sheet.Cells[10 + additionalNoteRowCount, "J"]];
                     rng.Copy(Missing.Value);
 
                     // The pasted table replaces the Word range's content, so the range should mark

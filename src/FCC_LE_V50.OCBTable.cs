@@ -32,9 +32,9 @@ namespace RadioReportMaker
                     Thread.Sleep(1000);
                     // Builds A1-style corners, e.g. colStart "B" and rowStart 3 give "B3", and
                     // colEnd "F" with rowEnd 12 gives "F12".
-                    string rng = string.Format("{0}{1}", colStart, rowStart);
-                    string end = string.Format("{0}{1}", colEnd, rowEnd);
-                    worksheet.get_Range(rng, end).Borders.LineStyle = XlLineStyle.xlContinuous;
+                    string startCell = string.Format("{0}{1}", colStart, rowStart);
+                    string endCell = string.Format("{0}{1}", colEnd, rowEnd);
+                    worksheet.get_Range(startCell, endCell).Borders.LineStyle = XlLineStyle.xlContinuous;
                 }
                 // 列幅
                 worksheet.Columns[string.Concat(colStart, ":", colEnd)].ColumnWidth = (float)cellWidth;
@@ -62,9 +62,9 @@ namespace RadioReportMaker
                     {
                         // 枠の書式が崩れることがあるので、Excelで描く
                         Thread.Sleep(1000);
-                        string rng = string.Format("{0}{1}", colStart, rowStart);
-                        string end = string.Format("{0}{1}", colEnd, rowEnd);
-                        worksheet.get_Range(rng, end).Borders.LineStyle = XlLineStyle.xlContinuous;
+                        string startCell = string.Format("{0}{1}", colStart, rowStart);
+                        string endCell = string.Format("{0}{1}", colEnd, rowEnd);
+                        worksheet.get_Range(startCell, endCell).Borders.LineStyle = XlLineStyle.xlContinuous;
                     }
                     // 列幅
                     worksheet.Columns[string.Concat(colStart, ":", colEnd)].ColumnWidth = (float)cellWidth;
@@ -88,9 +88,9 @@ namespace RadioReportMaker
                         {
                             // 枠の書式が崩れることがあるので、Excelで描く
                             Thread.Sleep(1000);
-                            string rng = string.Format("{0}{1}", colStart, rowStart);
-                            string end = string.Format("{0}{1}", colEnd, rowEnd);
-                            worksheet.get_Range(rng, end).Borders.LineStyle = XlLineStyle.xlContinuous;
+                            string startCell = string.Format("{0}{1}", colStart, rowStart);
+                            string endCell = string.Format("{0}{1}", colEnd, rowEnd);
+                            worksheet.get_Range(startCell, endCell).Borders.LineStyle = XlLineStyle.xlContinuous;
                         }
                         // 列幅
                         worksheet.Columns[string.Concat(colStart, ":", colEnd)].ColumnWidth = (float)cellWidth;

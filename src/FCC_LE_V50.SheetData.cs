@@ -32,7 +32,7 @@ namespace RadioReportMaker
             // so the caller gets every value.
             foreach (string value in psdData)
             {
-                if (value == string.Empty || value == "")
+                if (value == "")
                 {
                     result = false;
                 }
@@ -44,8 +44,6 @@ namespace RadioReportMaker
         private bool ExtractPicFromExcel(int baseNum, string folderPath, _Worksheet sheet)
         {
             string expfilepath = string.Empty;
-
-            object ImageFormat = System.Reflection.Missing.Value;
 
             for (int j = 1; j <= sheet.Shapes.Count; j++)
             {
@@ -63,7 +61,7 @@ namespace RadioReportMaker
                     // rather than charts only, so numbers can skip; with baseNum 10, the third
                     // shape gives Chart13.png. Files with the same name are written over.
                     expfilepath = folderPath + @"\Chart" + (baseNum + j).ToString() + ".png";
-                    ch.Export(expfilepath, "PNG", ImageFormat);
+                    ch.Export(expfilepath, "PNG", missing);
 
                     #endregion 把图片输出至文件夹保存
                 }
@@ -112,7 +110,7 @@ namespace RadioReportMaker
             valueList.Add(GetCellString(Sheet, 86, "P"));
             foreach (string value in valueList)
             {
-                if (value == string.Empty || value == "")
+                if (value == "")
                 {
                     result = false;
                 }
@@ -140,21 +138,21 @@ namespace RadioReportMaker
 
             foreach(string value in data1List)
             {
-                if (value == string.Empty || value == "")
+                if (value == "")
                 {
                     result = false;
                 }
             }
             foreach (string value in data2List)
             {
-                if (value == string.Empty || value == "")
+                if (value == "")
                 {
                     result = false;
                 }
             }
             foreach(string value in data3List)
             {
-                if (value == string.Empty || value == "")
+                if (value == "")
                 {
                     result = false;
                 }
@@ -176,7 +174,7 @@ namespace RadioReportMaker
 
             foreach(string value in transDataList)
             {
-                if (value == string.Empty || value == "")
+                if (value == "")
                 {
                     result = false;
                 }

@@ -47,22 +47,22 @@ namespace RadioReportMaker
                     // are left as numbers.
                     for (int rowCnt = rowStart; rowCnt <= rowEnd; ++rowCnt)
                     {
-                        EXCEL.Range cellValue;
-                        cellValue = tableWorksheet.Cells[rowCnt, colEnd];
+                        EXCEL.Range cell;
+                        cell = tableWorksheet.Cells[rowCnt, colEnd];
 
-                        if (cellValue.Value2 != null)
+                        if (cell.Value2 != null)
                         {
                             // Only Double values are checked. Text, booleans and error values pass
                             // through unchanged.
-                            if (cellValue.Value2.GetType() == typeof(System.Double))
+                            if (cell.Value2.GetType() == typeof(System.Double))
                             {
-                                double cellNumber = cellValue.Value2;
+                                double cellNumber = cell.Value2;
                                 if (cellNumber == 0)
                                 {
                                     // A numeric zero is stored again as the text "'0". The leading
                                     // apostrophe makes the cell hold text, so the zero stays shown
                                     // as 0 even if the sheet's format would hide zeros.
-                                    cellValue.set_Value(Missing.Value, "'0");
+                                    cell.set_Value(Missing.Value, "'0");
                                 }
                             }
                         }

@@ -74,15 +74,15 @@ namespace RadioReportMaker
             // empty.
             if (checkStandardFcc)
             {
-                templateName = string.Format("Cover_FCC.doc");
+                templateName = "Cover_FCC.doc";
             }
             else if (checkStandardIc)
             {
-                templateName = string.Format("Cover_IC.doc");
+                templateName = "Cover_IC.doc";
             }
             else if (checkStandardFccIc)
             {
-                templateName = string.Format("Cover_FCC&IC.doc");
+                templateName = "Cover_FCC&IC.doc";
             }
 
             return templateName;
@@ -110,7 +110,6 @@ namespace RadioReportMaker
         public bool MakeReportBody()
         {
             bool ret = true;
-            object doc = System.Reflection.Missing.Value;
 
             ret = CertiStandard();
             if (!ret)
