@@ -48,8 +48,8 @@ namespace RadioReportMaker
                     }
 
                     // Set Circuit Designation
-                    Excel.Range range_Excel = st.Cells[10, valCol];
-                    range_Excel.Value2 = AcValue;
+                    Excel.Range acCell = st.Cells[10, valCol];
+                    acCell.Value2 = AcValue;
 
                     st.Columns["A:B"].ColumnWidth = 12f;
                     st.Columns["C:H"].ColumnWidth = 7f;
@@ -57,8 +57,8 @@ namespace RadioReportMaker
 
                     // Copies rows 3 to 10 plus any note rows, so with additionalNoteRowCount = 2
                     // the range is A3:J12; borders still cover only A3:J10.
-                    Excel.Range rge = st.Range[st.Cells[3, "A"], st.Cells[10 + additionalNoteRowCount, "J"]];
-                    rge.Copy();
+                    Excel.Range copyRange = st.Range[st.Cells[3, "A"], st.Cells[10 + additionalNoteRowCount, "J"]];
+                    copyRange.Copy();
                     range.Select();
                     range.Paste();
 

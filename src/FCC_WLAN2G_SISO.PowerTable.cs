@@ -66,13 +66,13 @@ namespace RadioReportMaker
                 dt1.Rows[String.Concat(hideStart, ":", hideEnd), System.Reflection.Missing.Value].EntireRow.Hidden = true;
                 // Cells takes the column as a letter string here, so colStart and colEnd must be
                 // column letters, not numbers.
-                Microsoft.Office.Interop.Excel.Range range1 = dt1.Range[dt1.Cells[rowStart, colStart], dt1.Cells[rowEnd, colEnd]];
-                range1.Copy(System.Reflection.Missing.Value);
+                Microsoft.Office.Interop.Excel.Range tableRange = dt1.Range[dt1.Cells[rowStart, colStart], dt1.Cells[rowEnd, colEnd]];
+                tableRange.Copy(System.Reflection.Missing.Value);
                 // The Word range is selected before pasting, so the table lands at that position.
                 range.Select();
                 range.Paste();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // The first retry waits one second before repeating the steps.
                 try
@@ -106,12 +106,12 @@ namespace RadioReportMaker
                     dt1.Rows[String.Concat(rowStart, ":", rowEnd), System.Reflection.Missing.Value].EntireRow.Font.Size = 10;
                     dt1.Rows[String.Concat(rowStart, ":", rowEnd), System.Reflection.Missing.Value].EntireRow.RowHeight = 16;
                     dt1.Rows[String.Concat(hideStart, ":", hideEnd), System.Reflection.Missing.Value].EntireRow.Hidden = true;
-                    Microsoft.Office.Interop.Excel.Range range1 = dt1.Range[dt1.Cells[rowStart, colStart], dt1.Cells[rowEnd, colEnd]];
-                    range1.Copy(System.Reflection.Missing.Value);
+                    Microsoft.Office.Interop.Excel.Range tableRange = dt1.Range[dt1.Cells[rowStart, colStart], dt1.Cells[rowEnd, colEnd]];
+                    tableRange.Copy(System.Reflection.Missing.Value);
                     range.Select();
                     range.Paste();
                 }
-                catch (Exception ex2)
+                catch (Exception)
                 {
                     // The second retry repeats the same steps once more.
                     try
@@ -143,8 +143,8 @@ namespace RadioReportMaker
                         dt1.Rows[String.Concat(rowStart, ":", rowEnd), System.Reflection.Missing.Value].EntireRow.Font.Size = 10;
                         dt1.Rows[String.Concat(rowStart, ":", rowEnd), System.Reflection.Missing.Value].EntireRow.RowHeight = 16;
                         dt1.Rows[String.Concat(hideStart, ":", hideEnd), System.Reflection.Missing.Value].EntireRow.Hidden = true;
-                        Microsoft.Office.Interop.Excel.Range range1 = dt1.Range[dt1.Cells[rowStart, colStart], dt1.Cells[rowEnd, colEnd]];
-                        range1.Copy(System.Reflection.Missing.Value);
+                        Microsoft.Office.Interop.Excel.Range tableRange = dt1.Range[dt1.Cells[rowStart, colStart], dt1.Cells[rowEnd, colEnd]];
+                        tableRange.Copy(System.Reflection.Missing.Value);
                         range.Select();
                         range.Paste();
                     }

@@ -16,7 +16,7 @@ namespace RadioReportMaker
         /// </summary>
         private bool GetPSD(ref List<string> psdData, string sheetName)
         {
-            bool flag = true;
+            bool allFilled = true;
             _Worksheet item = ExcelWorkbook.Sheets[sheetName];
             psdData.Clear();
             psdData.Add(GetCellString(item, 45, "L"));
@@ -30,12 +30,12 @@ namespace RadioReportMaker
             psdData.Add(GetCellString(item, 49, "T"));
             foreach (string s in psdData)
             {
-                if (s == "" || s == string.Empty)
+                if (s == "")
                 {
-                    flag = false;
+                    allFilled = false;
                 }
             }
-            return flag;
+            return allFilled;
         }
 
         /// <summary>
@@ -45,8 +45,7 @@ namespace RadioReportMaker
         /// </summary>
         private bool ExtractPicFromExcel(int baseNum, string folderPath, _Worksheet sheet)
         {
-            string str = string.Empty;
-            object missing = Missing.Value;
+            string pngPath = string.Empty;
             for (int i = 1; i <= sheet.Shapes.Count; i++)
             {
                 Microsoft.Office.Interop.Excel.Shape shape = sheet.Shapes.Item(i);
@@ -63,8 +62,8 @@ namespace RadioReportMaker
                         ChartObject chart = (sheet.ChartObjects(shape.Name) as ChartObject);
                         chart.Select(Missing.Value);
                         Chart chart1 = chart.Chart;
-                        str = folderPath + @"\" + "Chart" + (baseNum + i).ToString() + ".png";
-                        chart1.Export(str, "PNG", missing);
+                        pngPath = folderPath + @"\" + "Chart" + (baseNum + i).ToString() + ".png";
+                        chart1.Export(pngPath, "PNG", missing);
                     }
                 }
             }
@@ -93,7 +92,7 @@ namespace RadioReportMaker
         /// </summary>
         private bool GetAdaptivityRes(ref List<string> valueList, string sheetName)
         {
-            bool flag = true;
+            bool allFilled = true;
             _Worksheet item = ExcelWorkbook.Sheets[sheetName];
             valueList.Clear();
             valueList.Add(GetCellString(item, 83, "P"));
@@ -102,12 +101,12 @@ namespace RadioReportMaker
             valueList.Add(GetCellString(item, 86, "P"));
             foreach (string s in valueList)
             {
-                if (s == "" || s == string.Empty)
+                if (s == "")
                 {
-                    flag = false;
+                    allFilled = false;
                 }
             }
-            return flag;
+            return allFilled;
         }
 
         /// <summary>
@@ -116,7 +115,7 @@ namespace RadioReportMaker
         /// </summary>
         private bool GetThresholdData(ref List<string> data1List, ref List<string> data2List, ref List<string> data3List, string sheetName)
         {
-            bool flag = true;
+            bool allFilled = true;
             _Worksheet item = ExcelWorkbook.Sheets[sheetName];
             data1List.Clear();
             data2List.Clear();
@@ -129,26 +128,26 @@ namespace RadioReportMaker
             data3List.Add(GetCellString(item, 85, "AE"));
             foreach (string s in data1List)
             {
-                if (s == "" || s == string.Empty)
+                if (s == "")
                 {
-                    flag = false;
+                    allFilled = false;
                 }
             }
             foreach (string s in data2List)
             {
-                if (s == "" || s == string.Empty)
+                if (s == "")
                 {
-                    flag = false;
+                    allFilled = false;
                 }
             }
             foreach (string s in data3List)
             {
-                if (s == "" || s == string.Empty)
+                if (s == "")
                 {
-                    flag = false;
+                    allFilled = false;
                 }
             }
-            return flag;
+            return allFilled;
         }
 
         /// <summary>
@@ -156,19 +155,19 @@ namespace RadioReportMaker
         /// </summary>
         private bool GetData(ref List<string> transDataList, string sheetName)
         {
-            bool flag = true;
+            bool allFilled = true;
             _Worksheet item = ExcelWorkbook.Sheets[sheetName];
             transDataList.Clear();
             transDataList.Add(GetCellString(item, 83, "V"));
             transDataList.Add(GetCellString(item, 85, "V"));
             foreach (string s in transDataList)
             {
-                if (s == "" || s == string.Empty)
+                if (s == "")
                 {
-                    flag = false;
+                    allFilled = false;
                 }
             }
-            return flag;
+            return allFilled;
         }
     }
 }

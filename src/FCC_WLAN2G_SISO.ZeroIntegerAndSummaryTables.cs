@@ -109,10 +109,10 @@ namespace RadioReportMaker
                         excelWorksheet.Range[cellRangeStart, cellRangeEnd].Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
                     }
 
-                    Excel.Range c = excelWorksheet.Cells[rowEnd, valCol];
+                    Excel.Range acCell = excelWorksheet.Cells[rowEnd, valCol];
                     // This is written before the copy so the pasted table contains the value. A
                     // retry writes it again, which gives the same result.
-                    c.Value2 = AcValue;
+                    acCell.Value2 = AcValue;
 
                     excelWorksheet.Columns[colStart + ":" + colEnd].ColumnWidth = (float)cellWidth;
 

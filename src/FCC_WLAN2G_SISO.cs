@@ -38,7 +38,7 @@ namespace RadioReportMaker
 
         public bool MakeReport(Conf conf, RowConf rowConf)
         {
-            bool Flag = true;
+            bool success = true;
 
             this.conf = conf;
             this.rowConf = rowConf;
@@ -46,43 +46,42 @@ namespace RadioReportMaker
             WordTemplateFolder   = conf.TemplatePath1;
             ExcelSource         = conf.WorksheetPath1;
 
-            Flag = OpenExcel(ExcelSource);
-            if (Flag == false)
-                return Flag;
+            success = OpenExcel(ExcelSource);
+            if (success == false)
+                return success;
             
-            Flag = OpenWord(WordTemplateFolder + @"\HeaderFooter.doc");
-            if (Flag == false)
+            success = OpenWord(WordTemplateFolder + @"\HeaderFooter.doc");
+            if (success == false)
             {
                 // Word failed to open, so close the Excel copy before returning. Otherwise the
                 // workbook would stay open with no report produced.
                 CloseExcel(ExcelSource+"Temp");
-                return Flag;
+                return success;
             }
 
             // The Excel close and the Word close run even when the body fails, because flags are
             // combined with &= rather than returning early.
-            Flag &= MakeReportBody();
-            Flag &= CloseExcel(ExcelSource + "Temp");
-            Flag &= CloseWord(rowConf.gen.wordPath);
-            return Flag;
+            success &= MakeReportBody();
+            success &= CloseExcel(ExcelSource + "Temp");
+            success &= CloseWord(rowConf.gen.wordPath);
+            return success;
         }
 
         private string GetCoverTemplateName()
         {
-            string str = "";
             if (checkStandardFcc)
             {
-                str = string.Format(@"Cover_FCC.doc");
+                return @"Cover_FCC.doc";
             }
             else if(checkStandardIc)
             {
-                str = string.Format(@"Cover_IC.doc");
+                return @"Cover_IC.doc";
             }
             else if(checkStandardFccIc)
             {
-                str = string.Format(@"Cover_FCC&IC.doc");
+                return @"Cover_FCC&IC.doc";
             }
-            return str;
+            return "";
         }
 
         /// <summary>
@@ -91,29 +90,27 @@ namespace RadioReportMaker
         /// </summary>
         private string GetChapterTemplateName(int chapter)
         {
-            string str = "";
             if (checkStandardFcc)
             {
-                str = string.Format(@"CH{0}_FCC.doc", chapter);
+                return string.Format(@"CH{0}_FCC.doc", chapter);
             }
             else if (checkStandardIc)
             {
-                str = string.Format(@"CH{0}_IC.doc", chapter);
+                return string.Format(@"CH{0}_IC.doc", chapter);
             }
             else if(checkStandardFccIc)
             {
-                str = string.Format(@"CH{0}_FCC&IC.doc", chapter);
+                return string.Format(@"CH{0}_FCC&IC.doc", chapter);
             }
-            return str;
+            return "";
         }
 
         public bool MakeReportBody()
         {
-            bool flag = true;
-            object oMissing = System.Reflection.Missing.Value;
+            bool success = true;
 
-            flag = CertiStandard();
-            if(!flag)
+            success = CertiStandard();
+            if(!success)
             {
                 // Stops before anything is added to the document if the Basic Information options
                 // are incomplete.
@@ -123,9 +120,9 @@ namespace RadioReportMaker
 
             #region Add Index
             //< Cover
-            flag &= AddChapterCover(GetCoverTemplateName());
+            success &= AddChapterCover(GetCoverTemplateName());
             // Without a cover, stop here, before the index and chapters are added to the document.
-            if (!flag) return flag;
+            if (!success) return success;
             //> Cover
 
             //< Index
@@ -135,28 +132,28 @@ namespace RadioReportMaker
 
             #region Add Chapter
             //< Introduction
-            flag = AddCH1("CH1.doc");
+            success = AddCH1("CH1.doc");
 
             //< Test configuration
-            flag &= AddCH2(GetChapterTemplateName(2));
+            success &= AddCH2(GetChapterTemplateName(2));
 
             //< Applied standards and Uncertainty of Measurements
-            flag &= AddCH3(GetChapterTemplateName(3));
+            success &= AddCH3(GetChapterTemplateName(3));
 
             //< Environmental conditions
-            flag &= AddCH4(GetChapterTemplateName(4));
+            success &= AddCH4(GetChapterTemplateName(4));
 
             //< Measurement results
-            flag &= AddCH5(GetChapterTemplateName(5));
+            success &= AddCH5(GetChapterTemplateName(5));
 
             //<AC power line conducted emissions
             if (checkAcSel)
             {
-                flag &= AddCH6(GetChapterTemplateName(6));
+                success &= AddCH6(GetChapterTemplateName(6));
             }
 
             //< Equipment used for test
-            flag &= AddCH7(GetChapterTemplateName(7));
+            success &= AddCH7(GetChapterTemplateName(7));
             #endregion
 
             #region Update Font and Index
@@ -197,12 +194,12 @@ namespace RadioReportMaker
             object collapseStart = WdCollapseDirection.wdCollapseStart;
             rangeZero.Collapse(ref collapseStart);
             rangeZero.Select();
-            return flag;
+            return success;
         }
 
         private bool CertiStandard()
         {
-            bool flag = true;
+            bool isComplete = true;
             Excel._Worksheet ExcelWorksheet = ExcelWorkbook.Sheets["Basic Information"];
             // The first standard found wins in Fcc, Ic, FccIc order. This order matches how the
             // cover and chapter template names are chosen.
@@ -225,13 +222,13 @@ namespace RadioReportMaker
             // At least one standard must be chosen, and each yes/no pair needs one side set. If
             // the "true" option is unset, the "false" option decides the result, so leaving both
             // options of a pair unset fails the check.
-            flag &= checkStandardFcc || checkStandardIc || checkStandardFccIc;
-            flag &= checkApplicantTrue ? true : checkApplicantFale;
-            flag &= checkModelTrue ? true : checkModelFale;
-            flag &= checkAcSel ? true : checkAcFale;
-            flag &= check11nHT40 ? true : check11nHT40False;
+            isComplete &= checkStandardFcc || checkStandardIc || checkStandardFccIc;
+            isComplete &= checkApplicantTrue ? true : checkApplicantFale;
+            isComplete &= checkModelTrue ? true : checkModelFale;
+            isComplete &= checkAcSel ? true : checkAcFale;
+            isComplete &= check11nHT40 ? true : check11nHT40False;
 
-            return flag;
+            return isComplete;
         }
     }
 }
