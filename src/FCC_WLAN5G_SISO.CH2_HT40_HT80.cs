@@ -275,14 +275,14 @@ namespace RadioReportMaker
                 // AddPicture.
                 if (f.Name != "Thumbs.db")
                 {
-                    var Path = dirPath + "\\" + f.Name;
-                    LogDebug("Picture path : " + Path);
+                    var picturePath = dirPath + "\\" + f.Name;
+                    LogDebug("Picture path : " + picturePath);
                     Word.Range textRange = GetBookMarkRange(BookMark + imgIdx.ToString());
                     if (textRange == null) { return -1; }
-                    Word.InlineShape shap;
+                    Word.InlineShape shape;
                     // AddPicture places the image at the bookmark range, and the returned shape is
                     // not used afterwards.
-                    shap = textRange.InlineShapes.AddPicture(Path);
+                    shape = textRange.InlineShapes.AddPicture(picturePath);
                     imgIdx++;
                 }
             }//End of for

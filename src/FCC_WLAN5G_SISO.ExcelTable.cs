@@ -25,7 +25,7 @@ namespace RadioReportMaker
         private void CopyExcelTable(Microsoft.Office.Interop.Word.Range range, string sheetName,
             int rowStart, int rowEnd, string colStart, string colEnd, double cellWidth, bool drawTable)
         {
-            Worksheet grp = ExcelWorkbook.Sheets[sheetName];
+            Worksheet workSheet = ExcelWorkbook.Sheets[sheetName];
 
             int loop = 5;
             for (int i = 0; i < loop; i++)
@@ -34,7 +34,7 @@ namespace RadioReportMaker
                 {
                     // The sheet has to be unprotected on every attempt, because border and width
                     // changes are rejected on a protected sheet.
-                    grp.Unprotect("300328");
+                    workSheet.Unprotect("300328");
 
                     if (drawTable)
                     {
@@ -45,14 +45,14 @@ namespace RadioReportMaker
                             colStart, rowStart);
                         string secondCell = string.Format("{0}{1}",
                             colEnd, rowEnd);
-                        grp.Range[firstCell + ":" + secondCell].Borders.LineStyle = XlLineStyle.xlContinuous;
+                        workSheet.Range[firstCell + ":" + secondCell].Borders.LineStyle = XlLineStyle.xlContinuous;
                     }
                     // Widths are set before the copy so that the pasted table picks them up. Every
                     // column from colStart to colEnd receives the same width.
-                    grp.Columns[colStart + ":" + colEnd].ColumnWidth = cellWidth;
+                    workSheet.Columns[colStart + ":" + colEnd].ColumnWidth = cellWidth;
                     // Cells accepts a column letter such as "B" as its second index, so the
                     // letters can be used here directly.
-                    Microsoft.Office.Interop.Excel.Range excelRange = grp.Range[grp.Cells[rowStart, colStart], grp.Cells[rowEnd, colEnd]];
+                    Microsoft.Office.Interop.Excel.Range excelRange = workSheet.Range[workSheet.Cells[rowStart, colStart], workSheet.Cells[rowEnd, colEnd]];
                     excelRange.Copy();
 
                     range.Select();
@@ -88,14 +88,14 @@ namespace RadioReportMaker
         private void CopyExcelTable(Microsoft.Office.Interop.Word.Range range, string sheetName,
           int rowStart, int rowEnd, string colStart, string colEnd, bool bBorder)
         {
-            Excel._Worksheet grp = ExcelWorkbook.Sheets[sheetName];
+            Excel._Worksheet workSheet = ExcelWorkbook.Sheets[sheetName];
 
             int loop = 5;
             for (int i = 0; i < loop; i++)
             {
                 try
                 {
-                    grp.Unprotect("300328");
+                    workSheet.Unprotect("300328");
 
                     if (bBorder)
                     {
@@ -106,11 +106,11 @@ namespace RadioReportMaker
                             colEnd, rowEnd);
                         // The two-argument Range form covers the same block as the "A1:B2" string
                         // form.
-                        grp.Range[firstCell, secondCell].Borders.LineStyle = XlLineStyle.xlContinuous;
-                        grp.Range[firstCell, secondCell].BorderAround2();
+                        workSheet.Range[firstCell, secondCell].Borders.LineStyle = XlLineStyle.xlContinuous;
+                        workSheet.Range[firstCell, secondCell].BorderAround2();
                     }
 
-                    Excel.Range excelRange = grp.Range[grp.Cells[rowStart, colStart], grp.Cells[rowEnd, colEnd]];
+                    Excel.Range excelRange = workSheet.Range[workSheet.Cells[rowStart, colStart], workSheet.Cells[rowEnd, colEnd]];
                     excelRange.Copy();
 
                     range.Select();
@@ -147,14 +147,14 @@ namespace RadioReportMaker
             int rowStart, int rowEnd, string colStart, string colEnd, double cellWidth, double cellHeight, bool drawTable)
         {
 
-            Excel._Worksheet grp = ExcelWorkbook.Sheets[sheetName];
+            Excel._Worksheet workSheet = ExcelWorkbook.Sheets[sheetName];
 
             int loop = 5;
             for (int i = 0; i < loop; i++)
             {
                 try
                 {
-                    grp.Unprotect("300328");
+                    workSheet.Unprotect("300328");
 
                     if (drawTable)
                     {
@@ -163,15 +163,15 @@ namespace RadioReportMaker
                             colStart, rowStart);
                         string secondCell = string.Format("{0}{1}",
                             colEnd, rowEnd);
-                        grp.Range[firstCell + ":" + secondCell].Borders.LineStyle = XlLineStyle.xlContinuous;
+                        workSheet.Range[firstCell + ":" + secondCell].Borders.LineStyle = XlLineStyle.xlContinuous;
                         
                     }
-                    grp.Columns[colStart + ":" + colEnd].ColumnWidth = cellWidth;
+                    workSheet.Columns[colStart + ":" + colEnd].ColumnWidth = cellWidth;
                     // EntireRow makes the height apply across the whole sheet row, not just the
                     // copied columns.
-                    grp.Rows[rowStart + ":" + rowEnd].EntireRow.RowHeight = cellHeight;
+                    workSheet.Rows[rowStart + ":" + rowEnd].EntireRow.RowHeight = cellHeight;
 
-                    Excel.Range excelRange = grp.Range[grp.Cells[rowStart, colStart], grp.Cells[rowEnd, colEnd]];
+                    Excel.Range excelRange = workSheet.Range[workSheet.Cells[rowStart, colStart], workSheet.Cells[rowEnd, colEnd]];
                     excelRange.Copy();
 
                     range.Select();

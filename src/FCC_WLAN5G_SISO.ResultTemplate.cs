@@ -82,7 +82,6 @@ namespace RadioReportMaker
             tmpRow = row;
             for (int band_index = 0; band_index < band_size; band_index++)
             {
-                int ant = 1;
                 List<string[]> CBW = new List<string[]>(); // Channel Bandwidth
                 Boolean burstTxMode = false;
                 // Band 0 has only the CW entry, bands 1 to 3 add 20, 40, 80 and 160 MHz in turn,

@@ -25,11 +25,11 @@ namespace RadioReportMaker
         {
             Excel._Worksheet workSheet = ExcelWorkbook.Sheets[sheetName];
 
-            const int rtryCount = 5;
+            const int retryCount = 5;
 
             // Up to five attempts, because Office automation calls can fail for a moment while
             // Excel or Word is busy. Every attempt repeats all steps from unprotecting onward.
-            for (int i = 0; i < rtryCount; i++)
+            for (int i = 0; i < retryCount; i++)
             {
                 try
                 {
@@ -64,7 +64,7 @@ namespace RadioReportMaker
                 {
                     // Only the fifth failure is logged as an error and raised. Earlier failures
                     // are logged as warnings and retried.
-                    if (i == (rtryCount - 1))
+                    if (i == (retryCount - 1))
                     {
                         LogError("-----" + ex.ToString());
 
@@ -120,9 +120,9 @@ namespace RadioReportMaker
             range3.Paragraphs.SpaceAfter = 0;
             range3.InsertParagraphAfter();
 
-            const int rtryCount = 5;
+            const int retryCount = 5;
 
-            for (int i = 0; i < rtryCount; i++)
+            for (int i = 0; i < retryCount; i++)
             {
                 try
                 {
@@ -168,7 +168,7 @@ namespace RadioReportMaker
                 }
                 catch (System.Exception ex)
                 {
-                    if (i == (rtryCount - 1))
+                    if (i == (retryCount - 1))
                     {
                         LogError("-----" + ex.ToString());
 

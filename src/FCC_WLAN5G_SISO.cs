@@ -75,9 +75,9 @@ namespace RadioReportMaker
         string GetCoverTemplateName()
         {
             string ret = "";
-            if (checkStandardFcc) ret = string.Format("Cover_FCC.doc");
-            else if (checkStandardIc) ret = string.Format("Cover_IC.doc");
-            else if (checkStandardFccIc) ret = string.Format(@"Cover_FCC&IC.doc");
+            if (checkStandardFcc) ret = "Cover_FCC.doc";
+            else if (checkStandardIc) ret = "Cover_IC.doc";
+            else if (checkStandardFccIc) ret = @"Cover_FCC&IC.doc";
             return ret;
         }
 
@@ -139,8 +139,8 @@ namespace RadioReportMaker
             {
                 try
                 {
-                    Microsoft.Office.Interop.Word.Range rn = WordDoc.Content;
-                    rn.Font.Name = "Arial";
+                    Microsoft.Office.Interop.Word.Range contentRange = WordDoc.Content;
+                    contentRange.Font.Name = "Arial";
 
                     this.LogTitle("Updating Index paragraph Style.");
                     UpdateIndex(toc);
@@ -164,10 +164,10 @@ namespace RadioReportMaker
                 break;
             }
             // Places the cursor at the start of the document before it is saved.
-            Word.Range rng1 = WordDoc.Paragraphs[1].Range;
+            Word.Range startRange = WordDoc.Paragraphs[1].Range;
             object direction = Microsoft.Office.Interop.Word.WdCollapseDirection.wdCollapseStart;
-            rng1.Collapse(ref direction);
-            rng1.Select();
+            startRange.Collapse(ref direction);
+            startRange.Select();
 
 
             return ret;
@@ -185,7 +185,7 @@ namespace RadioReportMaker
             checkModelTrue = GetOptionValue(bInfo, "obModelTrue");
             bool checkModelFalse = GetOptionValue(bInfo, "obModelFalse");
             checkAcSel = GetOptionValue(bInfo, "obAcTrue");
-            bool checkAcoOff = GetOptionValue(bInfo, "obAcFalse");
+            bool checkAcOff = GetOptionValue(bInfo, "obAcFalse");
             checkCarAudio = GetOptionValue(bInfo, "obOption1True");
             bool checkCarAudioOff = GetOptionValue(bInfo, "obOption1False");
 
@@ -194,7 +194,7 @@ namespace RadioReportMaker
             ret &= checkStandardFcc || checkStandardIc || checkStandardFccIc;
             ret &= checkApplicantTrue ? true : checkApplicantFalse;
             ret &= checkModelTrue ? true : checkModelFalse;
-            ret &= checkAcSel ? true : checkAcoOff;
+            ret &= checkAcSel ? true : checkAcOff;
             ret &= checkCarAudio ? true : checkCarAudioOff;
 
             return ret;
