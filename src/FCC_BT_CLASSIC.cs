@@ -79,8 +79,6 @@ namespace RadioReportMaker
         {
             bool result = true;
 
-            object oMissing = System.Reflection.Missing.Value;
-
             result = CertiStandard();
 
             if (!result)
@@ -185,9 +183,9 @@ namespace RadioReportMaker
             // opens at the top.
             Word.Range rangeTOP = WordDoc.Paragraphs[1].Range;
 
-            object oColl = WdCollapseDirection.wdCollapseStart;
+            object direction = WdCollapseDirection.wdCollapseStart;
 
-            rangeTOP.Collapse(ref oColl);
+            rangeTOP.Collapse(ref direction);
 
             rangeTOP.Select();
             #endregion
@@ -228,11 +226,11 @@ namespace RadioReportMaker
             string template = "";
             // If several standards are checked, FCC wins over IC, and IC wins over FCC&IC.
             if (checkStandardFcc)
-                template = string.Format("Cover_FCC.doc");
+                template = "Cover_FCC.doc";
             else if (checkStandardIc)
-                template = string.Format("Cover_IC.doc");
+                template = "Cover_IC.doc";
             else if (checkStandardFccIc)
-                template = string.Format("Cover_FCC&IC.doc");
+                template = "Cover_FCC&IC.doc";
 
             return template;
         }
@@ -268,10 +266,10 @@ namespace RadioReportMaker
                     {
                         // Waits before drawing borders on the range, e.g. "A3" to "J10".
                         System.Threading.Thread.Sleep(1000);
-                        string param1 = string.Format("{0}{1}", colStart, rowStart);
-                        string param2 = string.Format("{0}{1}", colEnd, rowEnd);
+                        string firstCell = string.Format("{0}{1}", colStart, rowStart);
+                        string lastCell = string.Format("{0}{1}", colEnd, rowEnd);
 
-                        excelSheet.Range[param1, param2].Borders.LineStyle = XlLineStyle.xlContinuous;
+                        excelSheet.Range[firstCell, lastCell].Borders.LineStyle = XlLineStyle.xlContinuous;
                     }
 
                     // Column widths and row heights are set before copying, so the pasted Word
@@ -322,16 +320,16 @@ namespace RadioReportMaker
                     if (drawTable)
                     {
                         System.Threading.Thread.Sleep(1000);
-                        string param1 = string.Format("{0}{1}", colStart, rowStart);
-                        string param2 = string.Format("{0}{1}", colEnd, rowEnd);
+                        string firstCell = string.Format("{0}{1}", colStart, rowStart);
+                        string lastCell = string.Format("{0}{1}", colEnd, rowEnd);
 
-                        excelSheet.Range[param1, param2].Borders.LineStyle = XlLineStyle.xlContinuous;
+                        excelSheet.Range[firstCell, lastCell].Borders.LineStyle = XlLineStyle.xlContinuous;
                     }
 
-                    Excel.Range range2 = excelSheet.Cells[rowEnd, valCol];
+                    Excel.Range acCell = excelSheet.Cells[rowEnd, valCol];
                     // Writes AcValue into the valCol cell of the last table row before copying, so
                     // the pasted table carries it.
-                    range2.Value2 = AcValue;
+                    acCell.Value2 = AcValue;
 
                     excelSheet.Columns[colStart + ":" + colEnd].ColumnWidth = cellWidth;
 
@@ -346,14 +344,14 @@ namespace RadioReportMaker
 
                     System.Threading.Thread.Sleep(50);
                     // The first table inside the target range is taken to be the one just pasted.
-                    Table oTbl = range.Tables[1];
+                    Table pastedTable = range.Tables[1];
 
                     // Sets rows 2 to 9 of the pasted table to height 30, leaving row 1 and any
                     // rows after 9 unchanged. The table needs at least 9 rows, or the resulting
                     // error sends the whole copy into another retry.
                     for (int j = 2; j < 10; j++)
                     {
-                        oTbl.Rows[j].Height = 30;
+                        pastedTable.Rows[j].Height = 30;
                     }
                 }
                 catch (Exception excep)
@@ -390,15 +388,15 @@ namespace RadioReportMaker
                     if (drawTable)
                     {
                         System.Threading.Thread.Sleep(1000);
-                        string param1 = string.Format("{0}{1}", "A", 3);
-                        string param2 = string.Format("{0}{1}", "J", 10);
+                        string firstCell = string.Format("{0}{1}", "A", 3);
+                        string lastCell = string.Format("{0}{1}", "J", 10);
 
-                        excelSheet.Range[param1, param2].Borders.LineStyle = XlLineStyle.xlContinuous;
+                        excelSheet.Range[firstCell, lastCell].Borders.LineStyle = XlLineStyle.xlContinuous;
                     }
 
                     // Row 10 is the last table row, so AcValue lands in that row's valCol cell.
-                    Excel.Range range2 = excelSheet.Cells[10, valCol];
-                    range2.Value2 = AcValue;
+                    Excel.Range acCell = excelSheet.Cells[10, valCol];
+                    acCell.Value2 = AcValue;
 
                     excelSheet.Columns["A:B"].ColumnWidth = 12;
                     excelSheet.Columns["C:H"].ColumnWidth = 7;
@@ -414,11 +412,11 @@ namespace RadioReportMaker
                     range.Paste();
 
                     System.Threading.Thread.Sleep(50);
-                    Table oTbl = range.Tables[1];
+                    Table pastedTable = range.Tables[1];
 
                     for (int j = 2; j < 10; j++)
                     {
-                        oTbl.Rows[j].Height = 30;
+                        pastedTable.Rows[j].Height = 30;
                     }
 
                 }
