@@ -208,13 +208,13 @@ namespace RadioReportMaker
             checkStandardFccIc = GetOptionValue(ExcelWorksheet, "obStandardFccIc");
 
             checkApplicantTrue = GetOptionValue(ExcelWorksheet, "obApplicantTrue");
-            bool checkApplicantFale = GetOptionValue(ExcelWorksheet, "obApplicantFalse");
+            bool checkApplicantFalse = GetOptionValue(ExcelWorksheet, "obApplicantFalse");
 
             checkModelTrue = GetOptionValue(ExcelWorksheet, "obModelTrue");
-            bool checkModelFale = GetOptionValue(ExcelWorksheet, "obModelFalse");
+            bool checkModelFalse = GetOptionValue(ExcelWorksheet, "obModelFalse");
 
             checkAcSel = GetOptionValue(ExcelWorksheet, "obAcTrue");
-            bool checkAcFale = GetOptionValue(ExcelWorksheet, "obAcFalse");
+            bool checkAcFalse = GetOptionValue(ExcelWorksheet, "obAcFalse");
 
             check11nHT40 = GetOptionValue(ExcelWorksheet, "ob11nHT40True");
             bool check11nHT40False = GetOptionValue(ExcelWorksheet, "ob11nHT40False");
@@ -223,9 +223,9 @@ namespace RadioReportMaker
             // the "true" option is unset, the "false" option decides the result, so leaving both
             // options of a pair unset fails the check.
             isComplete &= checkStandardFcc || checkStandardIc || checkStandardFccIc;
-            isComplete &= checkApplicantTrue ? true : checkApplicantFale;
-            isComplete &= checkModelTrue ? true : checkModelFale;
-            isComplete &= checkAcSel ? true : checkAcFale;
+            isComplete &= checkApplicantTrue ? true : checkApplicantFalse;
+            isComplete &= checkModelTrue ? true : checkModelFalse;
+            isComplete &= checkAcSel ? true : checkAcFalse;
             isComplete &= check11nHT40 ? true : check11nHT40False;
 
             return isComplete;
