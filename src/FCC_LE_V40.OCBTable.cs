@@ -1,31 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using STE = System.Text;
-using LN = System.Linq;
-using CM = System.ComponentModel;
-using SC = System.Collections;
-using XDF = System.Xml.XPath;
-using SNM = System.Net.Mail;
-using SIO = System.IO;
-using SRD = System.Drawing;
-using SW = System.Windows;
-using SWC = System.Windows.Controls;
-using SWM = System.Windows.Media;
-using SWI = System.Windows.Input;
-using SWS = System.Windows.Shapes;
-using SMW = System.Windows.Media;
-using SCHDF = System.Collections.Hashtable;
-using SJDF = System.Collections.Generic.List<System.String>;
-using STDF = System.Text;
-using STDR = System.Text.RegularExpressions;
 using WORD = Microsoft.Office.Interop.Word;
-using NTD = System.IO;
 using System.Drawing.Imaging;
 
 using RadioReport;
 using Microsoft.Office.Interop.Excel;
-using Doc = Microsoft.Office.Interop.Word.Document;
 using System.Runtime.CompilerServices;
 
 namespace RadioReportMaker
