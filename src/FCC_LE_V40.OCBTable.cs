@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using WORD = Microsoft.Office.Interop.Word;
+using Word = Microsoft.Office.Interop.Word;
 using System.Drawing.Imaging;
 
 using RadioReport;
@@ -17,7 +17,7 @@ namespace RadioReportMaker
         /// repeating every step from the start. Exceptions from the first two attempts are
         /// discarded. A third failure is logged and rethrown.
         /// </summary>
-        private void CopyOCBTable(WORD.Range range,
+        private void CopyOCBTable(Word.Range range,
        string sheetName,
        int rowStart,
        int rowEnd,

@@ -5,7 +5,6 @@ using System.Threading;
 using System.Drawing;
 
 using Word = Microsoft.Office.Interop.Word;
-using WordOffice = Microsoft.Office.Interop.Word;
 
 
 using Excel = Microsoft.Office.Interop.Excel;

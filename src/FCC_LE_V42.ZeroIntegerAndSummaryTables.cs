@@ -2,8 +2,7 @@ using System;
 using Microsoft.Office.Interop.Excel;
 using System.Linq;
 using System.Threading;
-using tExcel = Microsoft.Office.Interop.Excel;
-using tWord = Microsoft.Office.Interop.Word;
+using Word = Microsoft.Office.Interop.Word;
 
 namespace RadioReportMaker
 {
@@ -14,7 +13,7 @@ namespace RadioReportMaker
         /// turning numeric zeros in the last column into the text "0" so they show as text. Tries
         /// five times before throwing.
         /// </summary>
-        private void CopyExcelTableZeroInteger(tWord.Range range, string sheetName, int rowStart, int rowEnd, string colStart,
+        private void CopyExcelTableZeroInteger(Word.Range range, string sheetName, int rowStart, int rowEnd, string colStart,
             string colEnd, double cellWidth, bool drawTable)
         {
             _Worksheet ws = (_Worksheet)ExcelWorkbook.Sheets[sheetName];
@@ -95,7 +94,7 @@ namespace RadioReportMaker
         /// Like the copy above, but writes AcValue into column valCol of rowEnd and copies
         /// additionalNoteRowCount extra rows below rowEnd.
         /// </summary>
-        private void CopyExcelTestSummaryTable(tWord.Range range, string sheetName, 
+        private void CopyExcelTestSummaryTable(Word.Range range, string sheetName, 
             int rowStart, int rowEnd, string colStart, string colEnd, double cellWidth, string AcValue, int additionalNoteRowCount, string valCol, bool drawTable)
         {
             _Worksheet ws = (_Worksheet)ExcelWorkbook.Sheets[sheetName];

@@ -3,10 +3,9 @@ using System.Reflection;
 using System.Threading;
 using System.IO;
 
-using WORD = Microsoft.Office.Interop.Word;
-using EXCEL = Microsoft.Office.Interop.Excel;
+using Word = Microsoft.Office.Interop.Word;
+using Excel = Microsoft.Office.Interop.Excel;
 
-using Files = System.IO.File;
 
 namespace RadioReportMaker
 {
@@ -16,11 +15,11 @@ namespace RadioReportMaker
         /// 엑셀 테이블을 특정 범위에 붙여넣고 데이터를 복사 
         /// CopyExcelTableToWord 함수에서 포멧이 조금 다른 버전
         /// </summary>
-        private void CopyExcelTableZeroInteger(WORD.Range range, string sheetName, int rowStart, int rowEnd, string colStart, string colEnd, double cellWidth, bool drawTable)
+        private void CopyExcelTableZeroInteger(Word.Range range, string sheetName, int rowStart, int rowEnd, string colStart, string colEnd, double cellWidth, bool drawTable)
         {
             // The sheet is looked up by name. It is unprotected inside the retry loop so that the
             // later writes can succeed.
-            EXCEL._Worksheet tableWorksheet = ExcelWorkbook.Sheets[sheetName];
+            Excel._Worksheet tableWorksheet = ExcelWorkbook.Sheets[sheetName];
 
             //오류를 대비하여 5회시도
             //시도시 이미 작업중이라는 overflow 예외 발생함
@@ -40,14 +39,14 @@ namespace RadioReportMaker
                         Thread.Sleep(1000);
                         string rngS = $"{colStart}{rowStart}";
                         string rngE = $"{colEnd}{rowEnd}";
-                        tableWorksheet.Range[rngS, rngE].Borders.LineStyle = EXCEL.XlLineStyle.xlContinuous;
+                        tableWorksheet.Range[rngS, rngE].Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
                     }
 
                     // Only the colEnd cell of each row is checked, so zeros in the other columns
                     // are left as numbers.
                     for (int rowCnt = rowStart; rowCnt <= rowEnd; ++rowCnt)
                     {
-                        EXCEL.Range cell;
+                        Excel.Range cell;
                         cell = tableWorksheet.Cells[rowCnt, colEnd];
 
                         if (cell.Value2 != null)
@@ -71,7 +70,7 @@ namespace RadioReportMaker
                     // copied rows.
                     tableWorksheet.Columns[colStart + ":" + colEnd].ColumnWidth = cellWidth;
 
-                    EXCEL.Range tablerange = tableWorksheet.get_Range(tableWorksheet.Cells[rowStart, colStart], tableWorksheet.Cells[rowEnd, colEnd]);
+                    Excel.Range tablerange = tableWorksheet.get_Range(tableWorksheet.Cells[rowStart, colStart], tableWorksheet.Cells[rowEnd, colEnd]);
                     tablerange.Copy();
 
                     // The paste goes into the selected Word range and replaces what that range
@@ -105,9 +104,9 @@ namespace RadioReportMaker
         /// 엑셀 테이블을 특정 범위에 붙여넣고 데이터를 복사 
         /// No. of Verified Items, No. of filled additional columns in notes 추가
         /// </summary>
-        private void CopyExcelTestSummaryTable(WORD.Range range, string sheetName, int rowStart, int rowEnd, string colStart, string colEnd, double cellWidth, string AcValue, int additionalNoteRowCount, string valCol,bool drawTable)
+        private void CopyExcelTestSummaryTable(Word.Range range, string sheetName, int rowStart, int rowEnd, string colStart, string colEnd, double cellWidth, string AcValue, int additionalNoteRowCount, string valCol,bool drawTable)
         {
-            EXCEL._Worksheet tableWorksheet = ExcelWorkbook.Sheets[sheetName];
+            Excel._Worksheet tableWorksheet = ExcelWorkbook.Sheets[sheetName];
 
             //오류를 대비하여 5회시도
             //시도시 이미 작업중이라는 overflow 예외 발생함
@@ -123,18 +122,18 @@ namespace RadioReportMaker
                         Thread.Sleep(1000);
                         string rngS = $"{colStart}{rowStart}";
                         string rngE = $"{colEnd}{rowEnd}";
-                        tableWorksheet.Range[rngS, rngE].Borders.LineStyle = EXCEL.XlLineStyle.xlContinuous;
+                        tableWorksheet.Range[rngS, rngE].Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
                     }
 
                     // AcValue is written as text into column valCol on the last table row before
                     // the copy, so the pasted table carries it.
-                    EXCEL.Range valueRng = tableWorksheet.Cells[rowEnd, valCol];
+                    Excel.Range valueRng = tableWorksheet.Cells[rowEnd, valCol];
                     valueRng.Value2 = AcValue;
                     tableWorksheet.Columns[colStart + ":" + colEnd].ColumnWidth = cellWidth;
                     // The copy goes additionalNoteRowCount rows past rowEnd so that note rows are
                     // included. For example, rowEnd 20 with 3 note rows copies through row 23.
                     // Borders are drawn only through rowEnd.
-                    EXCEL.Range tablerange = tableWorksheet.get_Range(tableWorksheet.Cells[rowStart, colStart],tableWorksheet.Cells[rowEnd + additionalNoteRowCount, colEnd]);
+                    Excel.Range tablerange = tableWorksheet.get_Range(tableWorksheet.Cells[rowStart, colStart],tableWorksheet.Cells[rowEnd + additionalNoteRowCount, colEnd]);
                     tablerange.Copy();
                     
                     range.Select();
