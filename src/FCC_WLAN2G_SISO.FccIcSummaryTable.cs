@@ -27,7 +27,7 @@ namespace RadioReportMaker
         private void CopySummaryTableFccIc(Word.Range range, string AcValue, int additionalNoteRowCount, string valCol, bool drawTable)
         {
             // Looked up once outside the loop, so every retry reuses the same worksheet object.
-            Excel._Worksheet st = ExcelWorkbook.Sheets["General Information 3"];
+            Excel._Worksheet sheet = ExcelWorkbook.Sheets["General Information 3"];
 
             for (int retryMaxCount = 5, retry = 0; retry < retryMaxCount; retry++)
             {
@@ -37,27 +37,27 @@ namespace RadioReportMaker
 
                     // Runs on every attempt, so a retry after a failure that occurs after this
                     // point unprotects the sheet again before editing.
-                    st.Unprotect("SHEET_PASSWORD");
+                    sheet.Unprotect("SHEET_PASSWORD");
 
                     if (drawTable)
                     {
                         Thread.Sleep(1000);
                         string rangeSt = string.Format("{0}{1}", "A", 3);
                         string rangeEd = string.Format("{0}{1}", "J", 10);
-                        st.Range[rangeSt, rangeEd].Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
+                        sheet.Range[rangeSt, rangeEd].Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
                     }
 
                     // Set Circuit Designation
-                    Excel.Range acCell = st.Cells[10, valCol];
+                    Excel.Range acCell = sheet.Cells[10, valCol];
                     acCell.Value2 = AcValue;
 
-                    st.Columns["A:B"].ColumnWidth = 12f;
-                    st.Columns["C:H"].ColumnWidth = 7f;
-                    st.Columns["I:J"].ColumnWidth = 4f;
+                    sheet.Columns["A:B"].ColumnWidth = 12f;
+                    sheet.Columns["C:H"].ColumnWidth = 7f;
+                    sheet.Columns["I:J"].ColumnWidth = 4f;
 
                     // Copies rows 3 to 10 plus any note rows, so with additionalNoteRowCount = 2
                     // the range is A3:J12; borders still cover only A3:J10.
-                    Excel.Range copyRange = st.Range[st.Cells[3, "A"], st.Cells[10 + additionalNoteRowCount, "J"]];
+                    Excel.Range copyRange = sheet.Range[sheet.Cells[3, "A"], sheet.Cells[10 + additionalNoteRowCount, "J"]];
                     copyRange.Copy();
                     range.Select();
                     range.Paste();
